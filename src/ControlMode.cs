@@ -13,5 +13,5 @@ public enum GameModes
 
 public enum GameMenus 
 {
-	menu, options,settings, help, bussel, modesel, levelsel, game, levelcomplete, levelfail,shop
+	menu, options,settings, help, bussel, modesel, levelsel, game, levelcomplete, levelfail,shop, mode, flighselection, Flight1selection
 };
