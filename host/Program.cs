@@ -33,6 +33,7 @@ public static class Host
         mouse = Vector3.zero;
         Engine.scenes = Scenes.List();
         Engine.Boot(Scenes.Resources);
+        Frame();
         for (string line; !Engine.quit && (line = input.ReadLine()) != null;)
         {
             string[] w = line.Split('#')[0].Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
@@ -44,11 +45,15 @@ public static class Host
     static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
     static int Count(string[] w, int i) => w.Length > i ? int.Parse(w[i]) : 1;
 
+    /// <summary>One frame with this input. A scene loaded at its end gets its first frame too, as
+    /// Unity shows a new scene before the player can act on it.</summary>
     static void Frame(bool mouseButton = false, Touch[] touches = null, Action physics = null)
     {
         if (Engine.quit) return;
+        int loads = Engine.loads;
         Input.Set(mouse, mouseButton, held, touches ?? new Touch[0]);
         Engine.Frame(physics);
+        if (Engine.loads != loads) Frame();
     }
 
     static void Command(string[] w)

@@ -51,7 +51,7 @@ public class BusCollide:MonoBehaviour
 						multitouch.controls.SetActive (false);
 						Debug.Log ("caleed from bus collide");
 						StartCoroutine ("waittoshowlvlfail");
-						GameObject.FindGameObjectWithTag("myplayer").SendMessage("stopMovement");
+						GameObject.FindGameObjectWithTag("Player").SendMessage("stopMovement");
 				}	
 		}
 		
@@ -163,6 +163,10 @@ public class BusCollide:MonoBehaviour
 	void checkHealthRep(){
 		
 		
+		if(getHealthBarwidthOnce){
+			healthbarwidth=PauseScreen.healthBarObj.GetComponent<GUITexture>().pixelInset.width;
+			getHealthBarwidthOnce=false;
+		}
 		float  healthvalue =BusMovement.health;
 		float tempval =healthvalue*healthbarwidth/105;
 		float newwidth3=healthbarwidth-tempval;

@@ -71,6 +71,7 @@ public class BusMovement : MonoBehaviour {
 		// The inspector value replaces Unity's computed centre of mass, which changes how readily
 		// the bus tips in turns.
 		GetComponent<Rigidbody>().centerOfMass = centerOfMass;
+		mode = PlayerPrefs.GetInt(gameprefs.controlmode) == 1 ? ControlMode.steer : ControlMode.tilt;
 
 		_timer = GameObject.Find("TimerText").GetComponent<Text>();
    		SetValues();

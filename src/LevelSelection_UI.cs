@@ -82,7 +82,7 @@ public class LevelSelection_UI : MonoBehaviour
           
         }
 
-        for (int i = 0; i <= lockgrp2.Length; i++)
+        for (int i = 0; i < lockgrp2.Length; i++)
         {
             // Board 2 button i stands for level i + 10. For example, i = 2 needs unlockedLevels of
             // 13 or more and reads the key ending "12score".

@@ -207,7 +207,7 @@ public class menu : MonoBehaviour {
     }
    
     void Update() {                        
-        
+        gamestatics.Update();
         Vector2 pos = Input.mousePosition;
         if(Input.GetMouseButtonDown(0)) {
         }

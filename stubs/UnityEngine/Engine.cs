@@ -14,7 +14,7 @@ namespace UnityEngine
         public static TextWriter Out = Console.Out;
         public static List<(string name, Action build)> scenes = new List<(string, Action)>();
         public static bool quit;
-        public static int frameCount;
+        public static int frameCount, loads;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -30,7 +30,7 @@ namespace UnityEngine
         public static void Reset()
         {
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); resources.Clear(); doomed.Clear();
-            scenes.Clear(); quit = false; frameCount = 0; pendingScene = -1;
+            scenes.Clear(); quit = false; frameCount = loads = 0; pendingScene = -1;
             Time.time = 0; Time.timeScale = 1; Time.deltaTime = 0.02f;
             Input.Reset(); GUI.Reset(); PlayerPrefs.Reset(); Application.loadedLevelName = "";
         }
@@ -189,6 +189,7 @@ namespace UnityEngine
         static void LoadNow(int index)
         {
             pendingScene = -1;
+            loads++;
             foreach (GameObject go in objects.ToList()) Kill(go);
             coroutines.Clear(); invokes.Clear(); doomed.Clear();
             Application.loadedLevelName = scenes[index].name;
