@@ -46,14 +46,16 @@ public static class Host
     static int Count(string[] w, int i) => w.Length > i ? int.Parse(w[i]) : 1;
 
     /// <summary>One frame with this input. A scene loaded at its end gets its first frame too, as
-    /// Unity shows a new scene before the player can act on it.</summary>
+    /// Unity shows a new scene before the player can act on it; that frame has no input.</summary>
     static void Frame(bool mouseButton = false, Touch[] touches = null, Action physics = null)
     {
         if (Engine.quit) return;
         int loads = Engine.loads;
         Input.Set(mouse, mouseButton, held, touches ?? new Touch[0]);
         Engine.Frame(physics);
-        if (Engine.loads != loads) Frame();
+        if (Engine.loads == loads || Engine.quit) return;
+        Input.Set(mouse, false, new KeyCode[0]);
+        Engine.Frame();
     }
 
     static void Command(string[] w)

@@ -53,4 +53,8 @@ public sealed class Game
     }
 
     public static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
+
+    /// <summary>The component of the child of that name under the active object.</summary>
+    public static T Find<T>(string child, string parent) =>
+        GameObject.Find(parent).GetComponentsInChildren<Transform>().First(t => t.name == child).GetComponent<T>();
 }

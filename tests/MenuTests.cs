@@ -77,7 +77,7 @@ public class MenuTests
 
         Assert.Contains("ButtonSound: playing ButtonSound", output);
         Assert.Contains("OpenURL market://search?q=pub:Sample%20Studio", output);
-        Assert.EndsWith("scene options\n", output.Replace("\r", ""));
+        Assert.Equal("options", Application.loadedLevelName);
     }
 
     [Fact]
@@ -105,18 +105,21 @@ public class MenuTests
         Assert.Equal("false", PlayerPrefs.GetString("isMusicOn"));
         Assert.Equal(2, PlayerPrefs.GetInt("controlmode"));
 
-        output = game.Run("scene options\ntap 750 135\ntap 940 460\ntap 70 660");
+        game.Run("scene options\ntap 750 135\ntap 940 460\ntap 70 660");
         Assert.Equal(1, PlayerPrefs.GetInt("controlmode"));
         Assert.Equal("true", PlayerPrefs.GetString("isMusicOn"));
-        Assert.EndsWith("scene menu\n", output.Replace("\r", ""));
-        Assert.EndsWith("scene menu\n", game.Run("scene options\nkey Escape").Replace("\r", ""));
+        Assert.Equal("menu", Application.loadedLevelName);
+        game.Run("scene options\nkey Escape");
+        Assert.Equal("menu", Application.loadedLevelName);
     }
 
     [Fact]
     public void HelpBackBoxAndBackKeyGoToTheMenu()
     {
-        Assert.EndsWith("scene help\nscene menu\n", game.Run("scene help\ntap 70 660").Replace("\r", ""));
-        Assert.EndsWith("scene help\nscene menu\n", game.Run("scene help\nkey Escape").Replace("\r", ""));
+        game.Run("scene help\ntap 70 660");
+        Assert.Equal("menu", Application.loadedLevelName);
+        game.Run("scene help\nkey Escape");
+        Assert.Equal("menu", Application.loadedLevelName);
     }
 
     [Fact]
