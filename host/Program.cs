@@ -34,12 +34,15 @@ public static class Host
         Engine.scenes = Scenes.List();
         Engine.Boot(Scenes.Resources);
         Frame();
-        for (string line; !Engine.quit && (line = input.ReadLine()) != null;)
-        {
-            string[] w = line.Split('#')[0].Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-            if (w.Length > 0) Command(w);
-        }
+        for (string line; !Engine.quit && (line = input.ReadLine()) != null;) Command(line);
         if (!Engine.quit) PlayerPrefs.Save();
+    }
+
+    /// <summary>One command line; a line after the game quit does nothing.</summary>
+    public static void Command(string line)
+    {
+        string[] w = line.Split('#')[0].Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length > 0 && !Engine.quit) Command(w);
     }
 
     static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);

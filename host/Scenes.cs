@@ -459,7 +459,7 @@ public static class Scenes
         map.AddComponent<Camera>();
         map.AddComponent<TouchCamera>();
         var vd = Obj("ViewDrag", x: 5, y: 5, z: 5).AddComponent<viewDrag>();
-        (vd.target, vd.speed) = (GameObject.Find("levelend").transform, 1);
+        (vd.target, vd.speed) = (GameObject.Find("SpawnPoint").transform, 1);
         Obj("MousePos").AddComponent<mousePOs>();
 
         if (oldHud)

@@ -42,6 +42,15 @@ public sealed class Game
         return output.ToString();
     }
 
+    /// <summary>Goes on with the same run: more commands, as the player would give them next.</summary>
+    public string More(string commands)
+    {
+        var output = new StringWriter();
+        Engine.Out = output;
+        foreach (string line in commands.Split('\n')) Host.Command(line);
+        return output.ToString();
+    }
+
     /// <summary>Runs the first run's defaults, then saves these values over them, as a player's file would hold.</summary>
     public void Saved(params (string key, object value)[] values)
     {

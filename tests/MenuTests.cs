@@ -36,7 +36,7 @@ public class MenuTests
         menu.instance.MusicOn();
         Assert.True(gamestatics.isMusicOn);
 
-        game.Run("press Settings");
+        game.More("press Settings");
         menu.instance.MusicOff();
         menu.instance.SteerOff();
         menu.instance.TiltOn();
@@ -64,9 +64,9 @@ public class MenuTests
         Assert.False(menu.instance._settingPanel.activeSelf);
         Assert.False(menu.instance.exitBtn_ui.activeSelf);
 
-        game.Run("key Escape");
+        game.More("key Escape");
         Assert.True(menu.instance.exitBtn_ui.activeSelf);
-        game.Run("key Escape\npress NO");
+        game.More("press NO");
         Assert.False(menu.instance.exitBtn_ui.activeSelf);
     }
 
