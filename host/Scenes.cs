@@ -13,16 +13,21 @@ public static class Scenes
     /// <summary>The scene that stands for the earlier in-game HUD: its bus carries BusCollide.</summary>
     public const string OldHud = "oldhud_lvl";
 
+    // Once the earlier HUD's scene is played, the level scenes it loads (its replay) have that HUD too,
+    // as every level had in the earlier game.
+    static bool earlierHud;
+
     public static List<(string name, Action build)> List()
     {
+        earlierHud = false;
         var list = new List<(string, Action)>
         {
             ("menu", Menu), ("bussel", Bussel), ("modesel", Modesel), ("levelsel", Levelsel),
             ("options", Options), ("help", Help), ("shop", Shop),
         };
         foreach (string mode in new[] { "dub", "chi", "lon" })
-            for (int i = 1; i <= 20; i++) list.Add((mode + "_lvl" + i, () => Level(false)));
-        list.Add((OldHud, () => Level(true)));
+            for (int i = 1; i <= 20; i++) list.Add((mode + "_lvl" + i, () => Level(earlierHud)));
+        list.Add((OldHud, () => Level(earlierHud = true)));
         return list;
     }
 

@@ -49,3 +49,22 @@ public class FirstRunTests
         Assert.False(gamestatics.isMusicOn || gamestatics.isSoundOn);
     }
 }
+
+/// <summary>The host's build list: every scene opens; a name outside it is reported and the scene stays.</summary>
+public class SceneListTests
+{
+    readonly Game game = new Game();
+
+    [Fact]
+    public void EverySceneOfTheListOpensWithoutAnError()
+    {
+        foreach (var (name, _) in Scenes.List())
+        {
+            string output = game.Run($"scene {name}\nframes 2\nshow");
+            Assert.DoesNotContain("ERROR", output);
+            Assert.Equal(name, Application.loadedLevelName);
+        }
+        Assert.Contains("'settings' couldn't be loaded", game.Run("scene settings"));
+        Assert.Equal("menu", Application.loadedLevelName);
+    }
+}
