@@ -20,10 +20,9 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1;
         public bool isPlaying { get; private set; }
-        public AudioClip lastOneShot { get; private set; }
         public void Play() => isPlaying = clip != null;
         public void Stop() => isPlaying = false;
-        public void PlayOneShot(AudioClip oneShot) => lastOneShot = oneShot;
+        public void PlayOneShot(AudioClip oneShot) { }
     }
 
     public class Animator : Behaviour
@@ -40,10 +39,7 @@ namespace UnityEngine
         public bool isKinematic;
     }
 
-    public class Collider : Component
-    {
-        public bool enabled = true;
-    }
+    public class Collider : Component { }
 
     public struct WheelFrictionCurve
     {
@@ -86,7 +82,7 @@ namespace UnityEngine
             hitInfo = default;
             float best = maxDistance;
             Vector3 d = direction.normalized;
-            foreach (Collider c in Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled))
+            foreach (Collider c in Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()))
             {
                 Vector3 centre = c.transform.position, half = c.transform.lossyScale * 0.5f;
                 float[] o = { origin.x - centre.x, origin.y - centre.y, origin.z - centre.z }, dir = { d.x, d.y, d.z };

@@ -2,7 +2,6 @@
 // resources and the log, written from how the game's scripts use them. The host sets the input.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 
@@ -61,7 +60,6 @@ namespace UnityEngine
         public static Touch GetTouch(int index) => touches[index];
         public static bool GetKey(KeyCode key) => keys.Contains(key);
         public static bool GetKeyDown(KeyCode key) => keys.Contains(key) && !keysBefore.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => !keys.Contains(key) && keysBefore.Contains(key);
 
         public static float GetAxis(string axisName) => axisName == "Vertical" ? Axis(KeyCode.UpArrow, KeyCode.DownArrow)
             : axisName == "Horizontal" ? Axis(KeyCode.RightArrow, KeyCode.LeftArrow) : 0;
@@ -114,7 +112,7 @@ namespace UnityEngine
         public static void OpenURL(string url) => Engine.Log("OpenURL " + url);
     }
 
-    /// <summary>Saved values, kept in the file that PLAYERPREFS_FILE names (default playerprefs.txt in
+    /// <summary>Saved int and string values, kept in the file that PLAYERPREFS_FILE names (default playerprefs.txt in
     /// the working directory): one "type key value" line each, tab separated.</summary>
     public static class PlayerPrefs
     {
@@ -130,7 +128,7 @@ namespace UnityEngine
                 values = new Dictionary<string, object>();
                 if (File.Exists(Path))
                     foreach (string[] f in File.ReadAllLines(Path).Select(l => l.Split('\t', 3)).Where(f => f.Length == 3))
-                        values[f[1]] = f[0] == "int" ? int.Parse(f[2]) : f[0] == "float" ? float.Parse(f[2], CultureInfo.InvariantCulture) : (object)f[2];
+                        values[f[1]] = f[0] == "int" ? int.Parse(f[2]) : (object)f[2];
                 return values;
             }
         }
@@ -140,15 +138,13 @@ namespace UnityEngine
         public static IEnumerable<KeyValuePair<string, object>> All => Values.OrderBy(p => p.Key, StringComparer.Ordinal);
 
         public static void Save() => File.WriteAllLines(Path, All.Select(p =>
-            (p.Value is int ? "int" : p.Value is float ? "float" : "string") + "\t" + p.Key + "\t" + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
+            (p.Value is int ? "int" : "string") + "\t" + p.Key + "\t" + p.Value));
 
         public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void DeleteAll() => Values.Clear();
         public static void SetInt(string key, int value) => Values[key] = value;
-        public static void SetFloat(string key, float value) => Values[key] = value;
         public static void SetString(string key, string value) => Values[key] = value;
         public static int GetInt(string key) => Values.TryGetValue(key, out object v) && v is int i ? i : 0;
-        public static float GetFloat(string key) => Values.TryGetValue(key, out object v) && v is float f ? f : 0;
         public static string GetString(string key) => Values.TryGetValue(key, out object v) && v is string s ? s : "";
     }
 
