@@ -33,7 +33,7 @@ public class menu : MonoBehaviour {
     public Vector2 helpbut_targetPosition;
     public Vector2 helpbut_Exit;
 
-    bool _tweenAction;
+    bool _tweenAction = true;
 
     Image _loading;    
     public GameObject _levelSelection;

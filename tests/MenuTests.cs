@@ -73,7 +73,9 @@ public class MenuTests
     [Fact]
     public void OptionLoadsOptionsHelpSoundsAndMoreGamesOpensTheStore()
     {
-        string output = game.Run("press Help\npress MoreGames\nshow\npress Option");
+        string output = game.Run("press Help\nframes 30\npress MoreGames\nshow");
+        Assert.Equal(menu.instance.helpbut_Exit, (Vector2)menu.instance.helpBtn_ui.anchoredPosition);
+        output += game.More("press Option");
 
         Assert.Contains("ButtonSound: playing ButtonSound", output);
         Assert.Contains("OpenURL market://search?q=pub:Sample%20Studio", output);
