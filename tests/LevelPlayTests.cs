@@ -145,10 +145,10 @@ public class LevelPlayTests
         Assert.Equal(2.5f, map.GetComponent<Camera>().orthographicSize, 3);
 
         Transform view = GameObject.Find("ViewDrag").transform;
-        Vector3 toTarget = (GameObject.Find("SpawnPoint").transform.position - view.position).normalized;
-        float before = Vector3.Dot(view.forward, toTarget);
+        Vector3 toTarget = GameObject.Find("SpawnPoint").transform.position - view.position;
+        float before = (view.forward * toTarget.magnitude - toTarget).magnitude;
         game.More("frames 5");
-        Assert.True(Vector3.Dot(view.forward, toTarget) > before);
+        Assert.True((view.forward * toTarget.magnitude - toTarget).magnitude < before);
 
         Assert.Contains("curretpos(640.00, 360.00, 0.00)", game.More("mouse 640 360 down"));
     }

@@ -104,7 +104,7 @@ namespace UnityEngine
             return true;
         }
 
-        internal static void Send(GameObject go, string name, object value, bool hasValue, bool needsReceiver)
+        internal static void Send(GameObject go, string name, object value, bool needsReceiver)
         {
             bool received = false;
             foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList()) received |= Call(b, name, value);
@@ -112,7 +112,7 @@ namespace UnityEngine
         }
 
         /// <summary>A physics message (OnTriggerStay, OnCollisionEnter, …) to every script of <paramref name="go"/>.</summary>
-        public static void SendPhysics(GameObject go, string name, object other) => Send(go, name, other, true, false);
+        public static void SendPhysics(GameObject go, string name, object other) => Send(go, name, other, false);
 
         static bool Runs(MonoBehaviour b) => !b.destroyed && b.started && b.enabled && b.gameObject.activeInHierarchy;
 

@@ -85,10 +85,10 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children) Collect(child.gameObject, found);
         }
 
-        public void SendMessage(string methodName) => Engine.Send(this, methodName, null, false, true);
-        public void SendMessage(string methodName, object value) => Engine.Send(this, methodName, value, true, true);
+        public void SendMessage(string methodName) => Engine.Send(this, methodName, null, true);
+        public void SendMessage(string methodName, object value) => Engine.Send(this, methodName, value, true);
         public void SendMessage(string methodName, object value, SendMessageOptions options) =>
-            Engine.Send(this, methodName, value, true, options == SendMessageOptions.RequireReceiver);
+            Engine.Send(this, methodName, value, options == SendMessageOptions.RequireReceiver);
 
         public static GameObject Find(string name) => Engine.Live().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
