@@ -103,6 +103,7 @@ public class BusMovement : MonoBehaviour {
 
 		showlvlFail=0;
 		islevelTimeUp=false;
+		health=100;
 		
 		isIntro=true;
 		// While isIntro is true, FixedUpdate skips Controle, so the bus cannot be driven until

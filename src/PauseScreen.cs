@@ -13,8 +13,11 @@ public class PauseScreen : MonoBehaviour {
 		healthBarObj = GameObject.Find("healthbar");
 	}
 
-	// flightcamera sends this on the back key.
+	// flightcamera sends this on the back key. exitcon's show stops time when it opens the pause;
+	// the driving controls are hidden with it, and its resume shows them again.
 	void showPauseScreen () {
 		SendMessage("show");
+		if(Time.timeScale == 0 && multitouch.controls != null)
+			multitouch.controls.SetActive(false);
 	}
 }

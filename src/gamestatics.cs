@@ -383,6 +383,7 @@ public static class gamestatics {
 		
 		if(Input.GetKeyDown(KeyCode.T)) {
 			
+			getunlockedFlight();
 			if(currentUnlockedFlight <=5) {
 				
 				currentUnlockedFlight++;

@@ -160,15 +160,19 @@ public class menu : MonoBehaviour {
                 soundOn.gameObject.SetActive(false);
                 soundOff.gameObject.SetActive(true);
             }
-            // On the non-first-run path only steerOn and tiltOn are set here. The steerOff and
-            // tiltOff buttons keep whatever state the scene gives them.
+            // Steer saved shows SteerOn and TiltOff, tilt saved shows SteerOff and TiltOn, as the
+            // toggle handlers leave them.
             if (PlayerPrefs.GetInt(gameprefs.controlmode) == 1) {
                 steerOn.gameObject.SetActive(true);
+                steerOff.gameObject.SetActive(false);
                 tiltOn.gameObject.SetActive(false);
+                tiltOff.gameObject.SetActive(true);
             }
             else {
                 steerOn.gameObject.SetActive(false);
+                steerOff.gameObject.SetActive(true);
                 tiltOn.gameObject.SetActive(true);
+                tiltOff.gameObject.SetActive(false);
             }
         }
         // Runs after the branch above, so the music plays or stops according to the flag restored

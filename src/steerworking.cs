@@ -21,6 +21,12 @@ public class steerworking : MonoBehaviour {
 		return new Rect(Screen.width / 25f, Screen.height / 14f, size, size);
 	}
 
+	// The game hides its driving controls (intro, pause, complete and fail screens) by
+	// deactivating multitouch.controls; the wheel goes with them.
+	static bool controlsShown() {
+		return multitouch.controls != null && multitouch.controls.activeInHierarchy;
+	}
+
 	void Update () {
 		if(isJustStarted) {
 			wheelAngle = 0;
@@ -40,7 +46,7 @@ public class steerworking : MonoBehaviour {
 			pointer = Input.mousePosition;
 			found = true;
 		}
-		if(!found) {
+		if(!found || !controlsShown()) {
 			isHeld = false;
 			wheelAngle = 0;
 			return;
@@ -58,7 +64,7 @@ public class steerworking : MonoBehaviour {
 	}
 
 	void OnGUI () {
-		if(wheelTexture != null) {
+		if(wheelTexture != null && controlsShown()) {
 			Rect rect = wheelRect();
 			// GUI measures from the top left.
 			GUI.DrawTexture(new Rect(rect.x, Screen.height - rect.y - rect.height, rect.width, rect.height), wheelTexture);

@@ -46,6 +46,7 @@ public class FirstRunTests
         Assert.True(menu.instance.musicOff.gameObject.activeSelf && !menu.instance.musicOn.gameObject.activeSelf);
         Assert.True(menu.instance.soundOff.gameObject.activeSelf && !menu.instance.soundOn.gameObject.activeSelf);
         Assert.True(menu.instance.tiltOn.gameObject.activeSelf && !menu.instance.steerOn.gameObject.activeSelf);
+        Assert.True(menu.instance.steerOff.gameObject.activeSelf && !menu.instance.tiltOff.gameObject.activeSelf);
         Assert.False(gamestatics.isMusicOn || gamestatics.isSoundOn);
     }
 }

@@ -21,6 +21,7 @@ public class LevelPlayTests
         Assert.Contains("LvlNo: \"Level  :   1\"", output);
         Assert.Contains("LvlCmptdTime: \"Level Time : 0:3:00\"", output);
         Assert.Contains("LvlDescription: \"Gain 5000 Coins", output);
+        Assert.DoesNotContain("gui texture steering", output);
         Assert.False(Shown("controls") || Shown("Slider") || Shown("PauseBtn"));
         Assert.Equal(0, BusMovement.camViewValue);
 
@@ -163,8 +164,10 @@ public class LevelPlayTests
     [Fact]
     public void PauseStopsTimeAndItsBoxesResumeRestartOrGoHome()
     {
-        game.Run(Level + "key Escape");
+        string output = game.Run(Level + "key Escape\ntouch 198 340 Began\ntouch 57 199 Moved\nshow");
         Assert.Equal(0, Time.timeScale);
+        Assert.Equal(0, steerworking.wheelAngle);
+        Assert.DoesNotContain("gui texture steering", output);
         Assert.True(Game.Find<GUITexture>("resume_exit").enabled);
 
         game.More("tap 620 430");

@@ -85,9 +85,12 @@ public class MenuTests
     [Fact]
     public void DebugKeysUnlockTheNextBusAndWipeTheProgress()
     {
-        game.Run("press Play\nkey T");
+        game.Run("key T");
         Assert.Equal("true", PlayerPrefs.GetString(gameprefs.bus2Bought));
         Assert.Equal(1, PlayerPrefs.GetInt("bus2Buy"));
+        game.Saved((gameprefs.bus3Bought, "true"));
+        game.Run("key T");
+        Assert.Equal("true", PlayerPrefs.GetString(gameprefs.bus4Bought));
 
         game.Run("key R");
         Assert.False(PlayerPrefs.HasKey(gameprefs.bus1UnlockedLevelMode0));

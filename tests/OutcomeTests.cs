@@ -23,6 +23,7 @@ public class OutcomeTests
         Assert.Contains("TotalCoins: \"Total Coins  : 10000\"", output);
         Assert.Contains("LvlComplete: animator Open", output);
         Assert.Contains("Star3: image", output);
+        Assert.DoesNotContain("gui texture steering", output);
         Assert.Equal(10000, PlayerPrefs.GetInt("bus1dub_lvl0score"));
         Assert.Equal(2, PlayerPrefs.GetInt(gameprefs.bus1UnlockedLevelMode0));
         Assert.Equal(3, BusMovement.camViewValue);
@@ -96,6 +97,7 @@ public class OutcomeTests
         Assert.False(Game.Find<Text>("TimeUp").enabled);
         Assert.Contains("LvlFail: animator Open", output);
         Assert.Contains("lvlfailsound: playing lvlfailsound", output);
+        Assert.DoesNotContain("gui texture steering", output);
         Assert.False(Shown("PauseBtn") || Shown("Slider") || Shown("controls"));
         Assert.Equal(0, Time.timeScale);
         Assert.True(GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody>().isKinematic);
@@ -154,6 +156,7 @@ public class OutcomeTests
         game.Run("scene oldhud_lvl\npress LvlStart\ncollide Obstacle 975\nframes 120\ntap 750 250\nframes 70");
         Assert.Equal("dub_lvl1", Application.loadedLevelName);
         Assert.NotNull(GameObject.FindGameObjectWithTag("Player").GetComponent<BusCollide>());
+        Assert.Equal(100, BusMovement.health);
     }
 
     [Fact]
