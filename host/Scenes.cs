@@ -31,12 +31,13 @@ public static class Scenes
         return list;
     }
 
-    /// <summary>What Resources.Load finds: the buses (level scenes register their own kind again) and
-    /// the "innerbox" bar that flightsel copies.</summary>
+    /// <summary>What Resources.Load finds: the buses (level scenes register their own kind again),
+    /// the "innerbox" bar that flightsel copies and the art the scripts load by name.</summary>
     public static void Resources()
     {
         RegisterBuses(false);
         UnityEngine.Resources.Register("innerbox", Tex("innerbox", 0, 0, 10, 20).gameObject);
+        foreach (string art in new[] { "steering", "Timer", "mover", "Up" }) UnityEngine.Resources.Register(art, Blank(art));
     }
 
     static void RegisterBuses(bool oldHud)
@@ -322,24 +323,25 @@ public static class Scenes
 
     // ---- the level scenes (one layout) and the buses they load from Resources
 
+    // The bus's pivot is at its front, by the driver: flightcamera circles and aims its views at it.
     static GameObject Bus(string name, bool oldHud)
     {
         GameObject bus = Obj(name, tag: "Player");
         bus.AddComponent<Collider>();
         bus.AddComponent<Rigidbody>();
         var bm = bus.AddComponent<BusMovement>();
-        bm.centerOfMass = new Vector3(0, -0.5f, 0);
+        bm.centerOfMass = new Vector3(0, -0.5f, -4.5f);
         var wheels = new List<WheelCollider>();
         var meshes = new List<Transform>();
-        foreach (var (w, x, z) in new[] { ("FL", -1.2f, 3.5f), ("FR", 1.2f, 3.5f), ("RL", -1.2f, -3.5f), ("RR", 1.2f, -3.5f) })
+        foreach (var (w, x, z) in new[] { ("FL", -1.2f, -1), ("FR", 1.2f, -1), ("RL", -1.2f, -8), ("RR", 1.2f, -8) })
         {
             wheels.Add(Obj("Wheel" + w, bus.transform, x: x, y: 0.5f, z: z).AddComponent<WheelCollider>());
             meshes.Add(Obj("Wheel" + w + "Mesh", bus.transform, x: x, y: 0.5f, z: z).transform);
         }
         (bm.wheelFL, bm.wheelFR, bm.wheelRL, bm.wheelRR) = (wheels[0], wheels[1], wheels[2], wheels[3]);
         (bm.wheelFLTrans, bm.wheelFRTrans, bm.wheelRLTrans, bm.wheelRRTrans) = (meshes[0], meshes[1], meshes[2], meshes[3]);
-        bm.backLightObjectLeft = Obj("BackLightLeft", bus.transform, false, x: -1, y: 1, z: -5);
-        bm.backLightObjectRight = Obj("BackLightRight", bus.transform, false, x: 1, y: 1, z: -5);
+        bm.backLightObjectLeft = Obj("BackLightLeft", bus.transform, false, x: -1, y: 1, z: -9.5f);
+        bm.backLightObjectRight = Obj("BackLightRight", bus.transform, false, x: 1, y: 1, z: -9.5f);
         bm.backLightObjectLeft.AddComponent<Light>();
         bm.backLightObjectRight.AddComponent<Light>();
         bm.busEngineSound = Clip("busEngine", 2);
@@ -347,18 +349,21 @@ public static class Scenes
         bm.busbrakeSound = Clip("busBrake", 1);
         if (oldHud) bus.AddComponent<BusCollide>();
         else bus.AddComponent<BusCollideSlider>();
-        foreach (var (part, z) in new[] { ("FrontCollider", 4.5f), ("BackCollider", -4.5f) })
+        foreach (var (part, z) in new[] { ("FrontCollider", 0f), ("BackCollider", -9f) })
         {
             GameObject p = Obj(part, bus.transform, y: 0.5f, z: z);
             p.transform.localScale = new Vector3(2, 1, 1);
             p.AddComponent<Collider>();
         }
-        GameObject body = Obj("bus_boby", bus.transform, y: 1.5f);
+        GameObject body = Obj("bus_boby", bus.transform, y: 1.5f, z: -4.5f);
         body.transform.localScale = new Vector3(3, 3, 10);
         body.AddComponent<Collider>();
-        Obj("man", bus.transform, y: 1.5f, z: 3.5f);
-        Obj("chair", bus.transform, tag: "chair", y: 1, z: 3.5f);
-        Obj("steer", bus.transform, tag: "steer", y: 2, z: 4);
+        Obj("man", bus.transform, y: 1.5f, z: -1);
+        Obj("chair", bus.transform, tag: "chair", y: 1, z: -1);
+        Obj("steer", bus.transform, tag: "steer", y: 2, z: -0.5f);
+        // the dashboard camera's points: the driver's eye and, ahead of it, where the driver looks
+        Obj("CamPos", bus.transform, y: 2.5f, z: -1);
+        Obj("Driverposition", bus.transform, y: 2.2f);
         return bus;
     }
 
@@ -381,10 +386,8 @@ public static class Scenes
         (fc.distance, fc.height, fc.rotationDamping, fc.heightDamping) = (22, 16, 3, 2);
         cam.AddComponent<steerworking>().wheelTexture = Blank("steering");
         cam.AddComponent<resize>();
-        Obj("SpawnPoint");
-        Obj("CamPos", y: 2.5f, z: 3);
-        Obj("Driverposition", y: 2, z: 15);
-        GameObject cube = Obj("Cube", tag: "cube", y: 2, z: 15);
+        Obj("SpawnPoint", x: 30, z: 60).transform.rotation = Quaternion.Euler(0, 180, 0);
+        GameObject cube = Obj("Cube", tag: "cube", x: 30, y: 2, z: 45);
         cube.transform.localScale = new Vector3(4, 4, 4);
         cube.AddComponent<Collider>();
         GameObject cubeCam = Obj("CubeCamera", y: 5, z: -10);

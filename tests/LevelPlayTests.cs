@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 9 to 16: arrival and intro, steer and tilt driving, the timer, cameras, pause and AI traffic.</summary>
+/// <summary>Playing a level: arrival and intro, steer and tilt driving, the timer, cameras, pause and AI traffic.</summary>
 public class LevelPlayTests
 {
     const string Level = "scene dub_lvl1\npress LvlStart\n";
@@ -17,7 +17,9 @@ public class LevelPlayTests
         game.Saved(("selectedbus", "BUS3_N"));
         string output = game.Run("scene dub_lvl1\nshow");
 
-        Assert.Equal(GameObject.Find("SpawnPoint").transform.position, GameObject.Find("BUS3_N").transform.position);
+        Transform spawn = GameObject.Find("SpawnPoint").transform, bus = GameObject.Find("BUS3_N").transform;
+        Assert.Equal(spawn.position, bus.position);
+        Assert.Equal(spawn.eulerAngles.y, bus.eulerAngles.y, 3);
         Assert.Contains("LvlNo: \"Level  :   1\"", output);
         Assert.Contains("LvlCmptdTime: \"Level Time : 0:3:00\"", output);
         Assert.Contains("LvlDescription: \"Gain 5000 Coins", output);
@@ -138,7 +140,7 @@ public class LevelPlayTests
         Assert.Equal(19, cam.height);
 
         Transform follow = GameObject.Find("CubeCamera").transform;
-        Assert.Equal(-10, follow.position.x, 3);
+        Assert.Equal(Bus.transform.position.x - 10, follow.position.x, 3);
         Transform map = GameObject.Find("MapCamera").transform;
         game.More("touch 100 100 Began\ntouch 200 100 Moved");
         Assert.Equal(-100 * 5 / 720f * 2, map.position.x, 3);
@@ -151,7 +153,18 @@ public class LevelPlayTests
         game.More("frames 5");
         Assert.True((view.forward * toTarget.magnitude - toTarget).magnitude < before);
 
-        Assert.Contains("curretpos(640.00, 360.00, 0.00)", game.More("mouse 640 360 down"));
+        Assert.Contains("curretpos(640.00, 500.00, 0.00)", game.More("mouse 640 500 down"));
+
+        // view 1 stays behind the bus (it faces -z from SpawnPoint) as it moves; 3 circles to its front
+        Transform bus = Bus.transform, main = Camera.main.transform;
+        bus.position += new Vector3(0, 0, -40);
+        game.More("mouse 640 500 up\nframes 100");
+        Assert.True(main.position.z > bus.position.z && main.forward.z < 0);
+        Assert.Equal(bus.position.x, main.position.x, 1);
+        game.More("trigger levelend stay FrontCollider\ntrigger levelend stay BackCollider 42\nframes 600");
+        Assert.Equal(3, BusMovement.camViewValue);
+        Assert.True(main.position.z < bus.position.z && main.forward.z > 0);
+        Assert.Equal(bus.position.x, main.position.x, 0);
     }
 
     [Fact]

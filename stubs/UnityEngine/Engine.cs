@@ -59,15 +59,16 @@ namespace UnityEngine
             if (!building && !c.gameObject.isPrefab && c.gameObject.activeInHierarchy) Awake(b);
         }
 
-        internal static void RegisterResource(string name, GameObject prefab)
+        internal static void RegisterResource(string name, Object asset)
         {
-            foreach (GameObject go in Tree(prefab))
-            {
-                go.isPrefab = true;
-                objects.Remove(go);
-                behaviours.RemoveAll(b => b.gameObject == go);
-            }
-            resources[name] = prefab;
+            if (asset is GameObject prefab)
+                foreach (GameObject go in Tree(prefab))
+                {
+                    go.isPrefab = true;
+                    objects.Remove(go);
+                    behaviours.RemoveAll(b => b.gameObject == go);
+                }
+            resources[name] = asset;
         }
 
         static IEnumerable<GameObject> Tree(GameObject root) =>

@@ -20,11 +20,11 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
     }
 
-    public enum KeyCode { None, Space, DownArrow, UpArrow, LeftArrow, RightArrow, Escape, Home, Menu, H, R, T }
+    public enum KeyCode { Space, DownArrow, UpArrow, LeftArrow, RightArrow, Escape, Home, Menu, H, R, T }
 
-    public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
+    public enum DeviceOrientation { Unknown, LandscapeLeft, LandscapeRight }
 
-    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+    public enum ScreenOrientation { LandscapeLeft, LandscapeRight, AutoRotation }
 
     public enum RuntimePlatform { Android }
 
@@ -150,11 +150,10 @@ namespace UnityEngine
 
     public static class Resources
     {
-        /// <summary>What the host registered under the name, else a blank texture of that name.</summary>
-        public static Object Load(string path) =>
-            Engine.resources.TryGetValue(path, out Object o) ? o : new Texture2D { name = path };
+        /// <summary>What the host registered under the name, else null.</summary>
+        public static Object Load(string path) => Engine.resources.TryGetValue(path, out Object o) ? o : null;
 
-        public static void Register(string path, GameObject prefab) => Engine.RegisterResource(path, prefab);
+        public static void Register(string path, Object asset) => Engine.RegisterResource(path, asset);
     }
 
     public static class Debug
