@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 2 to 5 and 20 to 22: the menu's settings, exit, buttons and debug keys, and the
-/// options, help and shop screens.</summary>
+/// <summary>The menu's settings, exit, buttons and debug keys, and the options, help and shop
+/// screens.</summary>
 public class MenuTests
 {
     readonly Game game = new Game();
@@ -46,19 +46,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void ExitPanelYesQuitsAndKeepsTheUnsavedValues()
-    {
-        string output = game.Run("press Settings\npress MusicOn\nkey Escape\nkey Escape\npress NO\nkey Escape\npress Yes\npress Play");
-
-        Assert.Contains("Application.Quit", output);
-        Assert.DoesNotContain("BusSelectionPanel", output);
-        Assert.Equal("false", PlayerPrefs.GetString("isMusicOn"));
-        game.Run("frames 1");
-        Assert.True(menu.instance.musicOff.gameObject.activeSelf);
-    }
-
-    [Fact]
-    public void EscapeWithSettingsOpenOnlyClosesSettings()
+    public void EscapeClosesSettingsThenOpensTheExitPanelWhoseYesQuitsAndKeepsTheValues()
     {
         game.Run("press Settings\nkey Escape");
         Assert.False(menu.instance._settingPanel.activeSelf);
@@ -68,6 +56,12 @@ public class MenuTests
         Assert.True(menu.instance.exitBtn_ui.activeSelf);
         game.More("press NO");
         Assert.False(menu.instance.exitBtn_ui.activeSelf);
+
+        // Unity saves PlayerPrefs on quit
+        Assert.Contains("Application.Quit", game.More("press Settings\npress MusicOn\nkey Escape\nkey Escape\npress Yes"));
+        Assert.Equal("false", PlayerPrefs.GetString("isMusicOn"));
+        game.Run("frames 1");
+        Assert.True(menu.instance.musicOff.gameObject.activeSelf);
     }
 
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 17 to 19 and 26: parking to complete a level, its buttons, crashing, and the earlier fail HUD.</summary>
+/// <summary>How a level ends: parking to complete it, its buttons, crashing, and the earlier fail HUD.</summary>
 public class OutcomeTests
 {
     const string Level = "press Play\npress Select\npress Level1\npress LvlStart\n";

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 6 to 8 and 23 to 25: bus, mode and level selection, in the menu and in the older
+/// <summary>Bus, mode and level selection, in the menu and in the older
 /// bussel, modesel and levelsel scenes.</summary>
 public class SelectionTests
 {

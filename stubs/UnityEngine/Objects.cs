@@ -86,7 +86,6 @@ namespace UnityEngine
         }
 
         public void SendMessage(string methodName) => Engine.Send(this, methodName, null, true);
-        public void SendMessage(string methodName, object value) => Engine.Send(this, methodName, value, true);
         public void SendMessage(string methodName, object value, SendMessageOptions options) =>
             Engine.Send(this, methodName, value, options == SendMessageOptions.RequireReceiver);
 
@@ -100,13 +99,10 @@ namespace UnityEngine
         internal GameObject owner;
         public GameObject gameObject => owner;
         public Transform transform => owner.transform;
-        public string tag { get => owner.tag; set => owner.tag = value; }
+        public string tag => owner.tag;
         public override string name { get => owner.name; set => owner.name = value; }
         public T GetComponent<T>() => owner.GetComponent<T>();
-        public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
-        public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>();
         public void SendMessage(string methodName) => owner.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => owner.SendMessage(methodName, value);
     }
 
     public class Behaviour : Component
@@ -208,7 +204,7 @@ namespace UnityEngine
             get => parent is null ? localRotation : parent.rotation * localRotation;
             set => localRotation = parent is null ? value : parent.rotation.Inverse() * value;
         }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+        public Vector3 eulerAngles => rotation.eulerAngles;
         public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 up => rotation * Vector3.up;
