@@ -323,7 +323,8 @@ public static class Scenes
 
     // ---- the level scenes (one layout) and the buses they load from Resources
 
-    // The bus's pivot is at its front, by the driver: flightcamera circles and aims its views at it.
+    // The bus's pivot is at its front, by the driver: flightcamera circles the pivot while it aims at
+    // Driverposition, so the two sit together.
     static GameObject Bus(string name, bool oldHud)
     {
         GameObject bus = Obj(name, tag: "Player");
