@@ -129,7 +129,7 @@ public class BusMovement : MonoBehaviour {
 		wheelFLTrans.localEulerAngles = new Vector3(wheelFLTrans.localEulerAngles.x,ang,wheelFLTrans.localEulerAngles.z);
 
 		float ang1 =wheelFR.steerAngle-wheelFRTrans.localEulerAngles.z;
-		wheelFRTrans.localEulerAngles = new Vector3(wheelFLTrans.localEulerAngles.x,ang1,wheelFLTrans.localEulerAngles.z);
+		wheelFRTrans.localEulerAngles = new Vector3(wheelFRTrans.localEulerAngles.x,ang1,wheelFRTrans.localEulerAngles.z);
 
 		BackLight();
 		WheelPosition();
@@ -297,6 +297,7 @@ public class BusMovement : MonoBehaviour {
 					{
 						if(!busSound.isPlaying)
 						{
+							busSound.clip=busrevEngineSound;
 							busSound.Play();
 						}
 						else if(busSound.clip.name!=busrevEngineSound.name)
@@ -412,6 +413,7 @@ public class BusMovement : MonoBehaviour {
 					{
 						if(!busSound.isPlaying)
 						{
+							busSound.clip=busrevEngineSound;
 							busSound.Play();
 						}
 						else if(busSound.clip.name!=busrevEngineSound.name)
@@ -698,7 +700,7 @@ public class BusMovement : MonoBehaviour {
 			{
 				float torFact =2;
 				
-				if(currentSpeed>(maxReverseSpeed/2)){
+				if(-currentSpeed>(maxReverseSpeed/2)){
 					torFact=2;
 				}
 				else
