@@ -419,7 +419,7 @@ public class flightsel : MonoBehaviour {
 		// never respond. The index is currentVisibleFlight minus one, which the arrow handlers
 		// keep between 0 and 4.
 		int currentvisibleBuyIndex=currentVisibleFlight-1;
-		if(buy[currentvisibleBuyIndex].GetComponent<GUITexture>().GetScreenRect().Contains(pos))
+		if(buy[currentvisibleBuyIndex].GetComponent<GUITexture>().enabled && buy[currentvisibleBuyIndex].GetComponent<GUITexture>().GetScreenRect().Contains(pos))
 		{	
 			playbtnSound();
 				
