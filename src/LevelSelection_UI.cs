@@ -52,9 +52,9 @@ public class LevelSelection_UI : MonoBehaviour
                 _board1.transform.GetChild(i).GetComponent<Button>().enabled = true;
                 string modeselected = PlayerPrefs.GetString("modeselected");
                 int blvlno = PlayerPrefs.GetInt("BusSelected");
-                // The key uses the mode string and the zero-based index. For example, mode
-                // "dub_lvl" and level 3 give "bus1dub_lvl3score".
-                string pkey = "bus1" + modeselected + (i).ToString() + "score";
+                // The key uses the selected bus, the mode string and the zero-based index. For
+                // example, bus 1, mode "dub_lvl" and level 3 give "bus1dub_lvl3score".
+                string pkey = "bus" + blvlno + modeselected + (i).ToString() + "score";
                 int val = PlayerPrefs.GetInt(pkey);
                 // Above 8500 shows three stars, 6500 to 8500 two, and 2 to 6499 one. A missing key
                 // reads 0 and shows none. Children 0 to 2 are the star images.
@@ -94,7 +94,7 @@ public class LevelSelection_UI : MonoBehaviour
                 _board2.transform.GetChild(i).GetComponent<Button>().enabled = true;
                 string modeselected = PlayerPrefs.GetString("modeselected");
                 int blvlno = PlayerPrefs.GetInt("BusSelected");
-                string pkey = "bus1" + modeselected + (i+10).ToString() + "score";
+                string pkey = "bus" + blvlno + modeselected + (i+10).ToString() + "score";
                 int val1 = PlayerPrefs.GetInt(pkey);
                 
                 if (val1 > 8500)

@@ -146,10 +146,10 @@ public static class gamestatics {
 		
 		string mode=PlayerPrefs.GetString("modeselected");
 		int selectedBUS=PlayerPrefs.GetInt("BusSelected");
-		// This key joins "bus1", the saved mode string and the index with no separator, so it only
-		// matches the per-mode keys summed below if the saved mode string has that same form, such
-		// as "dub_lvl".
-		string keyscore = "bus1"+ mode+ currentlevel.ToString() + "score";
+		// This key joins "bus", the selected bus, the saved mode string and the index with no
+		// separator, so it only matches the per-mode keys summed below if the saved mode string has
+		// that same form, such as "dub_lvl".
+		string keyscore = "bus"+ selectedBUS+ mode+ currentlevel.ToString() + "score";
 		int existingscore = PlayerPrefs.GetInt(keyscore);
 		
 		
@@ -384,7 +384,7 @@ public static class gamestatics {
 		if(Input.GetKeyDown(KeyCode.T)) {
 			
 			getunlockedFlight();
-			if(currentUnlockedFlight <=5) {
+			if(currentUnlockedFlight <5) {
 				
 				currentUnlockedFlight++;
 				
