@@ -285,10 +285,10 @@ public class levelsel : MonoBehaviour
 			"oncomplete", "check", "oncompletetarget", this.gameObject));
 
 
-		// These targets match initialBoardPos and initialstarBoardPos. Page one starts on screen
-		// and page two stays wherever the scene placed it.
+		// These targets match initialBoardPos, initiallkBoardPos and initialstarBoardPos. Page one
+		// starts on screen and page two stays wherever the scene placed it.
 		iTween.MoveTo (board1.gameObject, iTween.Hash ("x", 0, "y", 1, "z", 2, "time", 0.5f, "delay", 0f));
-		iTween.MoveTo (lockgrp1.gameObject, iTween.Hash ("x", 0, "y", 1, "z", 2, "time", 0.5f, "delay", 0f));
+		iTween.MoveTo (lockgrp1.gameObject, iTween.Hash ("x", 0, "y", 1, "z", 3, "time", 0.5f, "delay", 0f));
 		iTween.MoveTo (starsfullboard1.gameObject, iTween.Hash ("x", 0, "y", 0, "z", 5, "time", 0.5f, "delay", 0f));
 		iTween.MoveTo (starshalfboard1.gameObject, iTween.Hash ("x", 0, "y", 0, "z", 5, "time", 0.5f, "delay", 0f));
 
@@ -322,13 +322,12 @@ public class levelsel : MonoBehaviour
                     gamestatics.nextMenu = GameMenus.game;
 					string d = childs1[i].name;
 					print("level loading"+d);
-					// The loading image turns on for any first-page tap while no button is
-					// pressed, including taps on a locked level. A second-page tap never turns it
-					// on.
-					_loading.GetComponent<Image>().enabled = true;
 					// A level is treated as unlocked when its lock texture is disabled. This makes
 					// the lock state set in Start the only gate for starting a level.
 					if (lockchilds1 [i].enabled == false) {
+					// The loading image turns on only for an open first-page level. A second-page
+					// tap never turns it on.
+					_loading.GetComponent<Image>().enabled = true;
                     // Levels are numbered from 1 here, so index 0 on page one loads level 1.
                     gamestatics.currentLoadedLevel = (i + 1);
                     gamestatics.LoadNextLevel();
