@@ -282,8 +282,9 @@ playbtnSound();
 	void Update()
 	{
 				Vector2 pos = Input.mousePosition;
-		if( Input.GetMouseButtonDown(0))
+		if( Input.GetMouseButtonDown(0) && Input.touchCount==0)
 		{
+			clicked=false;
 			CheckOnClick(pos);
 		}
 		
