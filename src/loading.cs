@@ -39,7 +39,7 @@ public class loading : MonoBehaviour {
         _lvlNo.text = "Level  :   " + gamestatics.currentLoadedLevel.ToString() ;
 
 		// Levels are numbered from 1, but getLevelTime is indexed from 0, hence the -1.
-		string levTime = gamestatics.getLevelTime(gamestatics.currentLoadedLevel-1).ToString();
+		string levTime = gamestatics.getLevelTime(gamestatics.currentLoadedLevel-1).ToString(System.Globalization.CultureInfo.InvariantCulture);
 		string displayTime = levTime.Split('.')[0];
 		// getLevelTime is read as minutes: the whole part is shown as minutes and the fraction
 		// becomes seconds. For example, 2.5 shows as "0:2:30", because 2.5*60 = 150 and 150 % 60 =

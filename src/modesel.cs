@@ -249,7 +249,7 @@ public class modesel : MonoBehaviour {
         if(currentboard==0)
 		 {
 			Color			temp= easymode.color;
-                    temp.a=128;
+                    temp.a=0.5f;
                     easymode.color=temp;
 			 
 			Color 			temp1=mediummode.color;
@@ -270,7 +270,7 @@ public class modesel : MonoBehaviour {
 		if(currentboard==1)
 		{			
 			Color 			temp1=mediummode.color;
-			temp1.a=128;
+			temp1.a=0.5f;
 			mediummode.color=temp1;
 			
 			Color			temp= easymode.color;
@@ -292,7 +292,7 @@ public class modesel : MonoBehaviour {
 		{
 			
 			Color			temp2= hardmode.color;
-			     temp2.a=128;
+			     temp2.a=0.5f;
 			       hardmode.color=temp2;
 				   Color			temp= easymode.color;
                     temp.a=0;

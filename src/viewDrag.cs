@@ -28,7 +28,7 @@ public class viewDrag : MonoBehaviour {
 		
 		// Turns at most speed radians per second toward the target.
 		Vector3 newDir = Vector3.RotateTowards(transform.forward, targetDir, step, 0.0f);
-		Debug.DrawLine(transform.position, newDir, Color.red); /// draws the lineLL
+		Debug.DrawLine(transform.position, transform.position + newDir, Color.red); /// draws the lineLL
 		transform.rotation = Quaternion.LookRotation(newDir);
 	}
 }
