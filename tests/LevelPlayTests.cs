@@ -77,6 +77,11 @@ public class LevelPlayTests
         game.Run(Level + "touch 850 250 Began\ntouch 850 150 Moved\ntouch 850 150 Ended\nhold UpArrow 2");
         Assert.True(changetexture.swipegear);
         Assert.Equal(-1500, Bus.wheelRR.motorTorque);
+        engine = Bus.GetComponent<AudioSource>();
+        Assert.True(engine.isPlaying && engine.clip == Bus.busrevEngineSound);
+        Bus.wheelRL.rpm = -100;
+        game.More("hold DownArrow 2");
+        Assert.Equal(Bus.maxBrakeTorque, Bus.wheelRR.brakeTorque);
         game.Run(Level + "touch 850 250 Began\ntouch 850 150 Moved\ntouch 850 150 Ended\ntouch 850 100 Began\ntouch 850 200 Moved\nhold UpArrow 2");
         Assert.False(changetexture.swipegear);
         Assert.Equal(1500, Bus.wheelRR.motorTorque);

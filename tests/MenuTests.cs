@@ -108,6 +108,8 @@ public class MenuTests
         Assert.Equal(1, PlayerPrefs.GetInt("controlmode"));
         Assert.Equal("true", PlayerPrefs.GetString("isMusicOn"));
         Assert.Equal("menu", Application.loadedLevelName);
+        game.Run("scene options\nmouse 750 460 down\nmouse 750 460 up\nmouse 940 460 down\nmouse 940 460 up");
+        Assert.Equal("true", PlayerPrefs.GetString("isMusicOn"));
         game.Run("scene options\nkey Escape");
         Assert.Equal("menu", Application.loadedLevelName);
     }

@@ -65,6 +65,12 @@ public class OutcomeTests
         Assert.Equal(9800, PlayerPrefs.GetInt("bus1dub_lvl0score"));
         Assert.Equal(11800, PlayerPrefs.GetInt("Score"));
         Assert.Equal(5, PlayerPrefs.GetInt(gameprefs.bus1UnlockedLevelMode0));
+
+        // the score is kept under the selected bus
+        game.Saved((gameprefs.bus2Bought, "true"), ("bus2Buy", 1), ("bus1dub_lvl0score", 9800));
+        game.Run("press Play\npress RightArrow\npress Select\npress Level1\npress LvlStart\n" + Park);
+        Assert.Equal(10000, PlayerPrefs.GetInt("bus2dub_lvl0score"));
+        Assert.Equal(9800, PlayerPrefs.GetInt("bus1dub_lvl0score"));
     }
 
     [Fact]

@@ -113,6 +113,10 @@ public class SelectionTests
         Assert.Equal(-1280, GameObject.Find("Board1").transform.position.x);
         Assert.True(ImageOn("BoardLeft") && !ImageOn("BoardRight"));
         Assert.Contains("press Level5: the button is disabled", game.Run("press Play\npress Select\npress Level5"));
+
+        game.Saved((gameprefs.bus2Bought, "true"), ("bus2Buy", 1), ("bus1dub_lvl0score", 0), ("bus2dub_lvl0score", 9000));
+        game.Run("press Play\npress RightArrow\npress Select");
+        Assert.True(Game.Find<Image>("Star3", "Level1").enabled);
     }
 
     [Fact]
@@ -155,6 +159,11 @@ public class SelectionTests
         Assert.Equal(2, PlayerPrefs.GetInt("BusSelected"));
         Assert.Equal("BUS2_N", PlayerPrefs.GetString("selectedbus"));
         Assert.Equal(GameMenus.modesel, gamestatics.nextMenu);
+
+        // a bought bus hides its Buy box, and a tap on that spot buys nothing
+        game.Saved(("Score", 40000), (gameprefs.bus2Bought, "true"));
+        game.Run("scene bussel\nframes 30\ntap 1166 364\nframes 90\ntap 1020 520");
+        Assert.Equal(40000, PlayerPrefs.GetInt("Score"));
     }
 
     [Fact]
@@ -200,6 +209,9 @@ public class SelectionTests
 
         game.Run("scene bussel\ntap 500 200\nscene levelsel\nframes 30\ntap 200 440");
         Assert.Equal("dub_lvl1", Application.loadedLevelName);
+        game.Run("scene levelsel\nframes 30\ntap 400 440");
+        Assert.False(GameObject.Find("Loading").GetComponent<Image>().enabled);
+        Assert.Equal("levelsel", Application.loadedLevelName);
         game.Run("scene levelsel\ntap 70 660");
         Assert.Equal(GameMenus.modesel, gamestatics.nextMenu);
     }
