@@ -210,7 +210,7 @@ public class SelectionTests
         game.Run("scene bussel\ntap 500 200\nscene levelsel\nframes 30\ntap 200 440");
         Assert.Equal("dub_lvl1", Application.loadedLevelName);
         game.Run("scene levelsel\nframes 30\ntap 400 440");
-        Assert.False(GameObject.Find("Loading").GetComponent<Image>().enabled);
+        Assert.False(ImageOn("Loading"));
         Assert.Equal("levelsel", Application.loadedLevelName);
         game.Run("scene levelsel\ntap 70 660");
         Assert.Equal(GameMenus.modesel, gamestatics.nextMenu);
