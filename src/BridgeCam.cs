@@ -18,7 +18,7 @@ public class BridgeCam : MonoBehaviour {
 		if (other.gameObject.name == "bus_boby") {
 			if(string.Compare("lonbridgetrigger",gameObject.name)==0){
 				isLonBridgeCam=true;
-				Debug.Log (gameObject.name.ToString ());
+				Debug.Log (gameObject.name);
 			}
 			else{
 				isBridgeCam =true;
@@ -32,7 +32,7 @@ public class BridgeCam : MonoBehaviour {
 	{
 		if (other.gameObject.name == "bus_boby") {
 			
-			Debug.Log (gameObject.name.ToString ());
+			Debug.Log (gameObject.name);
 			if(gameObject.name=="lonbridgetrigger"){
 				isLonBridgeCam=false;
 			}

@@ -849,7 +849,7 @@ public class BusMovement : MonoBehaviour {
 		
 	        // This gives 1 at a gear's lower threshold and 2 at its upper one. For example, a
 	        // speed of 30 between 20 and 40 gives 1.5.
-	        float speedFactor2 = ((float)currentSpeed - gearMinSpeed) / (gearMaxSpeed - gearMinSpeed) + 1;
+	        float speedFactor2 = (currentSpeed - gearMinSpeed) / (gearMaxSpeed - gearMinSpeed) + 1;
 		
 		
 		}

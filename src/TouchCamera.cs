@@ -27,7 +27,7 @@ public class TouchCamera : MonoBehaviour {
 				Vector2 newTouchPosition = Input.GetTouch(0).position;
 				// The view is 2 * orthographicSize tall, so pixels times that over pixelHeight
 				// gives world units.
-				transform.position += transform.TransformDirection((Vector3)((oldTouchPositions[0] - newTouchPosition)) * GetComponent<Camera>().orthographicSize / (float)GetComponent<Camera>().pixelHeight*2f);
+				transform.position += transform.TransformDirection((Vector3)((oldTouchPositions[0] - newTouchPosition)) * GetComponent<Camera>().orthographicSize / GetComponent<Camera>().pixelHeight*2f);
 				oldTouchPositions[0] = newTouchPosition;
 			}
 		}

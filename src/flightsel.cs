@@ -476,7 +476,7 @@ public class flightsel : MonoBehaviour {
 					// The selected bus is stored in two forms: as an int in "BusSelected" and as a
 					// "BUS<n>_N" string in "selectedbus".
 					string PrefTempBus="BUS"+currentVisibleFlight+"_N";
-					PlayerPrefs.SetInt("BusSelected",(int)currentVisibleFlight);
+					PlayerPrefs.SetInt("BusSelected",currentVisibleFlight);
 					PlayerPrefs.SetString("selectedbus",PrefTempBus);
 				    PlayerPrefs.Save();
 				}

@@ -135,9 +135,9 @@ public static class gamestatics {
 		
 		// levelEndTime is in seconds, so this gives minutes, for example 90 s becomes 1.5. Abs
 		// keeps the result positive.
-		float seconds = (float)Mathf.Abs((float)levelEndTime/60.0f);
+		float seconds = Mathf.Abs(levelEndTime/60.0f);
 		
-		levelCompletedTime = System.Math.Round((double)seconds,2);
+		levelCompletedTime = System.Math.Round(seconds,2);
 		
 		int bestscore=0;
 		// Score keys are 0-based, so level 1 is stored at index 0.

@@ -233,7 +233,7 @@ public class modesel : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Vector2 pos=(Vector2)Input.mousePosition;
+		Vector2 pos=Input.mousePosition;
         // Clicks are acted on at press, not release, so a single press triggers one CheckOnClick.
         if (Input.GetMouseButtonDown(0))
         {
