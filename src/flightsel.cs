@@ -101,32 +101,30 @@ public class flightsel : MonoBehaviour {
 			string name=(i+1).ToString();
 			// Bus objects are found by scene names "1" to "5", so flight[i] holds the bus whose
 			// name is i+1.
-			GameObject notFound=GameObject.Find(name);
-				flight[i]=notFound;
+			flight[i]=GameObject.Find(name);
 		}
 		checkFlightUnlock();
 		for(int i=0;i<5;i++)
 		{
-			string name=(i+1).ToString()+"lock";
+			string lockName=(i+1).ToString()+"lock";
 			
-			print (name);
-			string name1=(i+1).ToString()+"Buy";
-			print (name);
+			print (lockName);
+			string buyName=(i+1).ToString()+"Buy";
+			print (lockName);
 			// The lock and buy objects follow the same naming, as "<n>lock" and "<n>Buy". A
 			// missing object is only logged, and the next line will then fail on null.
-			GameObject notFoundLock=GameObject.Find(name);
-			if(notFoundLock==null)
+			GameObject lockObj=GameObject.Find(lockName);
+			if(lockObj==null)
 			{
 				print("texture not found");
 			}
 		
-			locks[i]=notFoundLock;
+			locks[i]=lockObj;
 			resize.buttoncalculations(locks[i].gameObject.GetComponent<GUITexture>().pixelInset.width,
 	     		locks[i].gameObject.GetComponent<GUITexture>().pixelInset.height);
 		    	locks[i].gameObject.GetComponent<GUITexture>().pixelInset =
 			new Rect(0, 0, Screen.width / resize.yResizeVal, Screen.width / resize.finalVariationResolution);
-			GameObject notFoundbuy=GameObject.Find(name1);
-			buy[i]=notFoundbuy;
+			buy[i]=GameObject.Find(buyName);
 			resize.buttoncalculations(buy[i].gameObject.GetComponent<GUITexture>().pixelInset.width,
 	     		buy[i].gameObject.GetComponent<GUITexture>().pixelInset.height);
 		    buy[i].gameObject.GetComponent<GUITexture>().pixelInset =
@@ -290,8 +288,8 @@ public class flightsel : MonoBehaviour {
 			              go.GetComponent<GUITexture>().pixelInset.height);
 			go.gameObject.GetComponent<GUITexture>().pixelInset =
 			new Rect(0, 0, Screen.width / resize.yResizeVal, Screen.width / resize.finalVariationResolution);
-			float y=pos.x+(j+1)*0.015f;
-			go.transform.position=new Vector3(y,pos.y+0.015f,4);
+			float x=pos.x+(j+1)*0.015f;
+			go.transform.position=new Vector3(x,pos.y+0.015f,4);
 			obj[j]=go;
 			
 			obj[j].transform.parent=empty.transform;
@@ -475,9 +473,8 @@ public class flightsel : MonoBehaviour {
 					gamestatics.LoadNextLevel();
 					// The selected bus is stored in two forms: as an int in "BusSelected" and as a
 					// "BUS<n>_N" string in "selectedbus".
-					string PrefTempBus="BUS"+currentVisibleFlight+"_N";
 					PlayerPrefs.SetInt("BusSelected",currentVisibleFlight);
-					PlayerPrefs.SetString("selectedbus",PrefTempBus);
+					PlayerPrefs.SetString("selectedbus","BUS"+currentVisibleFlight+"_N");
 				    PlayerPrefs.Save();
 				}
 		}
@@ -527,39 +524,32 @@ public class flightsel : MonoBehaviour {
 		GUI.color=Color.white;
 		// The label sizes and positions scale with the screen. For example, a 1080-pixel-high
 		// screen gives labels a font size of 54 (1080 / 20).
-		int fontSize = (Screen.height / 15);
 		GUI.skin.label.fontSize=Screen.height/20;
 		float x=Screen.width/2.5f;
 		float y=Screen.height/8.2f;
 
         GUI.skin.label.fontSize = Screen.height / 20;
-		float y1=Screen.width/2;
-		float z=Screen.height/3.4f;
-		float k=Screen.width/2;
-		float l=Screen.height/3.4f;
 	
         
 		GUI.Label(new Rect(x, y, x + 300, y + 100), "Tap to Select");
 
 
-        x = Screen.width/2f;
-        y = Screen.height / 3.4f;
-		z=Screen.width/6.5f;
-		l=Screen.height/5f;
+		float coinsX=Screen.width/6.5f;
+		float coinsY=Screen.height/5f;
 		int score =PlayerPrefs.GetInt("Score");
-		GUI.Label(new Rect(z,l,z+300,l+100), "Coins : " + score.ToString());
+		GUI.Label(new Rect(coinsX,coinsY,coinsX+300,coinsY+100), "Coins : " + score.ToString());
 
-        float x1 = Screen.width / 1.6f;
+        float statsX = Screen.width / 1.6f;
 
         // The stat labels are placed by scaling each box's y position by the screen height, with a
         // separate factor for each box.
-        float y11 = Screen.height * accelbox.transform.position.y/1.45f;
-        float z1 = Screen.height * steerbox.transform.position.y*1.065f;
-        float e1 = Screen.height * healthbox.transform.position.y* 1.65f;
+        float accelY = Screen.height * accelbox.transform.position.y/1.45f;
+        float steerY = Screen.height * steerbox.transform.position.y*1.065f;
+        float healthY = Screen.height * healthbox.transform.position.y* 1.65f;
 
-        GUI.Label(new Rect(x1, y11, x1+300, y11+ 100), "Accel");
-        GUI.Label(new Rect(x1, z1, x1 + 300, z1 + 100), "Steer");
-        GUI.Label(new Rect(x1, e1, x1 + 300, e1 + 100), "Health");
+        GUI.Label(new Rect(statsX, accelY, statsX+300, accelY+ 100), "Accel");
+        GUI.Label(new Rect(statsX, steerY, statsX + 300, steerY + 100), "Steer");
+        GUI.Label(new Rect(statsX, healthY, statsX + 300, healthY + 100), "Health");
 
 		x=Screen.width/6f;
 		y=Screen.height/1.4f;
