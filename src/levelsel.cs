@@ -114,37 +114,37 @@ public class levelsel : MonoBehaviour
 		//starsboard------------------------------
 
 		starsfullboard1 = GameObject.Find ("starsfullboard1");
-		GUITexture[] lockStars = starsfullboard1.GetComponentsInChildren<GUITexture> ();
-		for (int i = 0; i < lockStars.Length; i++) {
-			resize.buttoncalculations (lockStars [i].gameObject.GetComponent<GUITexture> ().pixelInset.width, lockStars [i].gameObject.GetComponent<GUITexture> ().pixelInset.height);
-			lockStars [i].pixelInset = new Rect (0, 0, Screen.width / (resize.yResizeVal), Screen.width / (resize.finalVariationResolution));
+		GUITexture[] fullStarsBoard1 = starsfullboard1.GetComponentsInChildren<GUITexture> ();
+		for (int i = 0; i < fullStarsBoard1.Length; i++) {
+			resize.buttoncalculations (fullStarsBoard1 [i].gameObject.GetComponent<GUITexture> ().pixelInset.width, fullStarsBoard1 [i].gameObject.GetComponent<GUITexture> ().pixelInset.height);
+			fullStarsBoard1 [i].pixelInset = new Rect (0, 0, Screen.width / (resize.yResizeVal), Screen.width / (resize.finalVariationResolution));
 			// Every star starts hidden. The lock loops re-enable only the stars a level has
 			// earned.
-			lockStars [i].enabled = false;
+			fullStarsBoard1 [i].enabled = false;
 		}
 
 		starsfullboard2 = GameObject.Find ("starsfullboard2");
-		GUITexture[] lockStars2 = starsfullboard2.GetComponentsInChildren<GUITexture> ();
-		for (int i = 0; i < lockStars2.Length; i++) {
-			resize.buttoncalculations (lockStars2 [i].gameObject.GetComponent<GUITexture> ().pixelInset.width, lockStars2 [i].gameObject.GetComponent<GUITexture> ().pixelInset.height);
-			lockStars2 [i].pixelInset = new Rect (0, 0, Screen.width / (resize.yResizeVal), Screen.width / (resize.finalVariationResolution));
-			lockStars2 [i].enabled = false;
+		GUITexture[] fullStarsBoard2 = starsfullboard2.GetComponentsInChildren<GUITexture> ();
+		for (int i = 0; i < fullStarsBoard2.Length; i++) {
+			resize.buttoncalculations (fullStarsBoard2 [i].gameObject.GetComponent<GUITexture> ().pixelInset.width, fullStarsBoard2 [i].gameObject.GetComponent<GUITexture> ().pixelInset.height);
+			fullStarsBoard2 [i].pixelInset = new Rect (0, 0, Screen.width / (resize.yResizeVal), Screen.width / (resize.finalVariationResolution));
+			fullStarsBoard2 [i].enabled = false;
 		}
 
 		starshalfboard1 = GameObject.Find ("starshalfboard1");
-		GUITexture[] lockStars3 = starshalfboard1.GetComponentsInChildren<GUITexture> ();
-		for (int i = 0; i < lockStars3.Length; i++) {
-			resize.buttoncalculations (lockStars3 [i].gameObject.GetComponent<GUITexture> ().pixelInset.width, lockStars3 [i].gameObject.GetComponent<GUITexture> ().pixelInset.height);
-			lockStars3 [i].pixelInset = new Rect (0, 0, Screen.width / (resize.yResizeVal), Screen.width / (resize.finalVariationResolution));
-			lockStars3 [i].enabled = false;
+		GUITexture[] halfStarsBoard1 = starshalfboard1.GetComponentsInChildren<GUITexture> ();
+		for (int i = 0; i < halfStarsBoard1.Length; i++) {
+			resize.buttoncalculations (halfStarsBoard1 [i].gameObject.GetComponent<GUITexture> ().pixelInset.width, halfStarsBoard1 [i].gameObject.GetComponent<GUITexture> ().pixelInset.height);
+			halfStarsBoard1 [i].pixelInset = new Rect (0, 0, Screen.width / (resize.yResizeVal), Screen.width / (resize.finalVariationResolution));
+			halfStarsBoard1 [i].enabled = false;
 		}
 
 		starshalfboard2 = GameObject.Find ("starshalfboard2");
-		GUITexture[] lockStars4 = starshalfboard2.GetComponentsInChildren<GUITexture> ();
-		for (int i = 0; i < lockStars4.Length; i++) {
-			resize.buttoncalculations (lockStars4 [i].gameObject.GetComponent<GUITexture> ().pixelInset.width, lockStars4 [i].gameObject.GetComponent<GUITexture> ().pixelInset.height);
-			lockStars4 [i].pixelInset = new Rect (0, 0, Screen.width / (resize.yResizeVal), Screen.width / (resize.finalVariationResolution));
-			lockStars4 [i].enabled = false;
+		GUITexture[] halfStarsBoard2 = starshalfboard2.GetComponentsInChildren<GUITexture> ();
+		for (int i = 0; i < halfStarsBoard2.Length; i++) {
+			resize.buttoncalculations (halfStarsBoard2 [i].gameObject.GetComponent<GUITexture> ().pixelInset.width, halfStarsBoard2 [i].gameObject.GetComponent<GUITexture> ().pixelInset.height);
+			halfStarsBoard2 [i].pixelInset = new Rect (0, 0, Screen.width / (resize.yResizeVal), Screen.width / (resize.finalVariationResolution));
+			halfStarsBoard2 [i].enabled = false;
 		}
 		//---------------------------------------------
 		lockgrp1 = GameObject.Find ("locks1");
@@ -165,8 +165,8 @@ public class levelsel : MonoBehaviour
 				// The score key uses the zero-based index while the star objects use i + 1. For
 				// bus 2 in a mode stored as "x", level 1 reads "bus2x0score" and lights
 				// "starsfull1".
-				string score = "bus" + busid + mode + i + "score";
-				int scoreval = PlayerPrefs.GetInt (score);
+				string scoreKey = "bus" + busid + mode + i + "score";
+				int scoreval = PlayerPrefs.GetInt (scoreKey);
 				print ("currentlevel" + (i + 1) + "score" + scoreval);
 				// Star tiers are: above 8500 gives every full star; 6500 to 8500 gives two full
 				// stars with half stars from child 2 up; 2 to 6499 gives one full star with half
@@ -174,43 +174,43 @@ public class levelsel : MonoBehaviour
 				// missing key, shows no stars.
 				if (scoreval > 8500) {
 					
-					string stars = "starsfull" + (i + 1);
-					GameObject starTag = GameObject.Find (stars);
-					GUITexture[] starschilds = starTag.GetComponentsInChildren<GUITexture> ();
-					for (int k = 0; k < starschilds.Length; k++) {
-						starschilds [k].enabled = true;
+					string fullStarsName = "starsfull" + (i + 1);
+					GameObject fullStarsObj = GameObject.Find (fullStarsName);
+					GUITexture[] fullStars = fullStarsObj.GetComponentsInChildren<GUITexture> ();
+					for (int k = 0; k < fullStars.Length; k++) {
+						fullStars [k].enabled = true;
 					}
 						
 				} else if (scoreval >= 6500) {
-					string stars = "starsfull" + (i + 1);
-					GameObject starTag = GameObject.Find (stars);
-					GUITexture[] starschilds = starTag.GetComponentsInChildren<GUITexture> ();
+					string fullStarsName = "starsfull" + (i + 1);
+					GameObject fullStarsObj = GameObject.Find (fullStarsName);
+					GUITexture[] fullStars = fullStarsObj.GetComponentsInChildren<GUITexture> ();
 
-					string stars2 = "starshalf" + (i + 1);
-					GameObject starTag2 = GameObject.Find (stars2);
-					GUITexture[] starschilds2 = starTag2.GetComponentsInChildren<GUITexture> ();
+					string halfStarsName = "starshalf" + (i + 1);
+					GameObject halfStarsObj = GameObject.Find (halfStarsName);
+					GUITexture[] halfStars = halfStarsObj.GetComponentsInChildren<GUITexture> ();
 					// Half stars start at the child index equal to the number of full stars, so
 					// the two sets together fill every slot. This depends on the star children
 					// being found in slot order.
-					for (int k = 2; k < starschilds2.Length; k++) {
-						starschilds2 [k].enabled = true;
+					for (int k = 2; k < halfStars.Length; k++) {
+						halfStars [k].enabled = true;
 					}
 					for (int k = 0; k < 2; k++) {
-						starschilds [k].enabled = true;
+						fullStars [k].enabled = true;
 					}
 				} else if (scoreval > 1) {
-					string stars = "starsfull" + (i + 1);
-					GameObject starTag = GameObject.Find (stars);
-					GUITexture[] starschilds = starTag.GetComponentsInChildren<GUITexture> ();
+					string fullStarsName = "starsfull" + (i + 1);
+					GameObject fullStarsObj = GameObject.Find (fullStarsName);
+					GUITexture[] fullStars = fullStarsObj.GetComponentsInChildren<GUITexture> ();
 
-					string stars2 = "starshalf" + (i + 1);
-					GameObject starTag2 = GameObject.Find (stars2);
-					GUITexture[] starschilds2 = starTag2.GetComponentsInChildren<GUITexture> ();
-					for (int k = 1; k < starschilds2.Length; k++) {
-						starschilds2 [k].enabled = true;
+					string halfStarsName = "starshalf" + (i + 1);
+					GameObject halfStarsObj = GameObject.Find (halfStarsName);
+					GUITexture[] halfStars = halfStarsObj.GetComponentsInChildren<GUITexture> ();
+					for (int k = 1; k < halfStars.Length; k++) {
+						halfStars [k].enabled = true;
 					}
 					for (int k = 0; k < 1; k++) {
-						starschilds [k].enabled = true;
+						fullStars [k].enabled = true;
 					}
 				}
 			} else { 
@@ -233,44 +233,44 @@ public class levelsel : MonoBehaviour
 				string mode = PlayerPrefs.GetString ("modeselected");
 				print ("mode levelsel:" + mode);
 				int busid = PlayerPrefs.GetInt ("BusSelected");
-				string score = "bus" + busid + mode + j + "score";
-				int scoreval = PlayerPrefs.GetInt (score);
+				string scoreKey = "bus" + busid + mode + j + "score";
+				int scoreval = PlayerPrefs.GetInt (scoreKey);
 				print ("currentlevel" + (j + 1) + "score" + scoreval);
 				if (scoreval > 8500) {
-					string stars = "starsfull" + (j + 1);
-					GameObject starTag = GameObject.Find (stars);
-					GUITexture[] starschilds = starTag.GetComponentsInChildren<GUITexture> ();
-					for (int k = 0; k < starschilds.Length; k++) {
-						starschilds [k].enabled = true;
+					string fullStarsName = "starsfull" + (j + 1);
+					GameObject fullStarsObj = GameObject.Find (fullStarsName);
+					GUITexture[] fullStars = fullStarsObj.GetComponentsInChildren<GUITexture> ();
+					for (int k = 0; k < fullStars.Length; k++) {
+						fullStars [k].enabled = true;
 					}
 
 				} else if (scoreval >= 6500) {
-					string stars = "starsfull" + (j + 1);
-					GameObject starTag = GameObject.Find (stars);
-					GUITexture[] starschilds = starTag.GetComponentsInChildren<GUITexture> ();
+					string fullStarsName = "starsfull" + (j + 1);
+					GameObject fullStarsObj = GameObject.Find (fullStarsName);
+					GUITexture[] fullStars = fullStarsObj.GetComponentsInChildren<GUITexture> ();
 
-					string stars2 = "starshalf" + (j + 1);
-					GameObject starTag2 = GameObject.Find (stars2);
-					GUITexture[] starschilds2 = starTag2.GetComponentsInChildren<GUITexture> ();
-					for (int k = 2; k < starschilds2.Length; k++) {
-						starschilds2 [k].enabled = true;
+					string halfStarsName = "starshalf" + (j + 1);
+					GameObject halfStarsObj = GameObject.Find (halfStarsName);
+					GUITexture[] halfStars = halfStarsObj.GetComponentsInChildren<GUITexture> ();
+					for (int k = 2; k < halfStars.Length; k++) {
+						halfStars [k].enabled = true;
 					}
 					for (int k = 0; k < 2; k++) {
-						starschilds [k].enabled = true;
+						fullStars [k].enabled = true;
 					}
 				} else if (scoreval > 1) {
-					string stars = "starsfull" + (j + 1);
-					GameObject starTag = GameObject.Find (stars);
-					GUITexture[] starschilds = starTag.GetComponentsInChildren<GUITexture> ();
+					string fullStarsName = "starsfull" + (j + 1);
+					GameObject fullStarsObj = GameObject.Find (fullStarsName);
+					GUITexture[] fullStars = fullStarsObj.GetComponentsInChildren<GUITexture> ();
 
-					string stars2 = "starshalf" + (j + 1);
-					GameObject starTag2 = GameObject.Find (stars2);
-					GUITexture[] starschilds2 = starTag2.GetComponentsInChildren<GUITexture> ();
-					for (int k = 1; k < starschilds2.Length; k++) {
-						starschilds2 [k].enabled = true;
+					string halfStarsName = "starshalf" + (j + 1);
+					GameObject halfStarsObj = GameObject.Find (halfStarsName);
+					GUITexture[] halfStars = halfStarsObj.GetComponentsInChildren<GUITexture> ();
+					for (int k = 1; k < halfStars.Length; k++) {
+						halfStars [k].enabled = true;
 					}
 					for (int k = 0; k < 1; k++) {
-						starschilds [k].enabled = true;
+						fullStars [k].enabled = true;
 					}
 				}
 			} else { 
@@ -285,12 +285,12 @@ public class levelsel : MonoBehaviour
 			"oncomplete", "check", "oncompletetarget", this.gameObject));
 
 
-		// These targets match initialBoardPos, initiallkBoardPos and initialstarBoardPos. Page one
-		// starts on screen and page two stays wherever the scene placed it.
-		iTween.MoveTo (board1.gameObject, iTween.Hash ("x", 0, "y", 1, "z", 2, "time", 0.5f, "delay", 0f));
-		iTween.MoveTo (lockgrp1.gameObject, iTween.Hash ("x", 0, "y", 1, "z", 3, "time", 0.5f, "delay", 0f));
-		iTween.MoveTo (starsfullboard1.gameObject, iTween.Hash ("x", 0, "y", 0, "z", 5, "time", 0.5f, "delay", 0f));
-		iTween.MoveTo (starshalfboard1.gameObject, iTween.Hash ("x", 0, "y", 0, "z", 5, "time", 0.5f, "delay", 0f));
+		// Page one moves to its initial positions on screen and page two stays wherever the scene
+		// placed it.
+		iTween.MoveTo (board1.gameObject, iTween.Hash ("x", initialBoardPos.x, "y", initialBoardPos.y, "z", initialBoardPos.z, "time", 0.5f, "delay", 0f));
+		iTween.MoveTo (lockgrp1.gameObject, iTween.Hash ("x", initiallkBoardPos.x, "y", initiallkBoardPos.y, "z", initiallkBoardPos.z, "time", 0.5f, "delay", 0f));
+		iTween.MoveTo (starsfullboard1.gameObject, iTween.Hash ("x", initialstarBoardPos.x, "y", initialstarBoardPos.y, "z", initialstarBoardPos.z, "time", 0.5f, "delay", 0f));
+		iTween.MoveTo (starshalfboard1.gameObject, iTween.Hash ("x", initialstarBoardPos.x, "y", initialstarBoardPos.y, "z", initialstarBoardPos.z, "time", 0.5f, "delay", 0f));
 
 
 
@@ -320,8 +320,8 @@ public class levelsel : MonoBehaviour
                 if (!isBtnPressed) {
                     playbtnSound();
                     gamestatics.nextMenu = GameMenus.game;
-					string d = childs1[i].name;
-					print("level loading"+d);
+					string levelName = childs1[i].name;
+					print("level loading"+levelName);
 					// A level is treated as unlocked when its lock texture is disabled. This makes
 					// the lock state set in Start the only gate for starting a level.
 					if (lockchilds1 [i].enabled == false) {
@@ -341,8 +341,8 @@ public class levelsel : MonoBehaviour
                 if (!isBtnPressed) {
                     playbtnSound();
                     gamestatics.nextMenu = GameMenus.game;
-					string d = childs2[i].name;
-					print("level loading"+d);
+					string levelName = childs2[i].name;
+					print("level loading"+levelName);
 					if (lockchilds2 [i].enabled == false) {
                     // Second-page index 0 maps to level 11, which matches the offset of 10 used
                     // when the locks were set.
@@ -476,17 +476,17 @@ public class levelsel : MonoBehaviour
 		GUI.color = Color.white;
 		// The font size scales with screen height. For example, 1080 pixels gives 54, rounded down
 		// by integer division.
-		int val = Screen.height / 20;
+		int fontSize = Screen.height / 20;
 
-		GUI.skin.label.fontSize = val;
+		GUI.skin.label.fontSize = fontSize;
 
 		// The label starts at 1 - 1/1.7, about 41% of the width, measured from the left. On a
 		// 1920-wide screen that is about 791 pixels.
-		float xx = Screen.width - Screen.width / 1.7f;
+		float labelX = Screen.width - Screen.width / 1.7f;
 		// The label is placed from the panel's scaled height, so it must run after Start has set
 		// panel.pixelInset.
-		float yy = Screen.height - panel.pixelInset.height*1.12f;
-		GUI.Label (new Rect (xx, yy, xx + 300, yy + 100), "SELECT LEVEL");
+		float labelY = Screen.height - panel.pixelInset.height*1.12f;
+		GUI.Label (new Rect (labelX, labelY, labelX + 300, labelY + 100), "SELECT LEVEL");
 
 	}
 
