@@ -248,16 +248,16 @@ public class modesel : MonoBehaviour {
         // stacked textures do not overlap visibly. The arrow at the end of the range is hidden.
         if(currentboard==0)
 		 {
-			Color			temp= easymode.color;
-                    temp.a=0.5f;
-                    easymode.color=temp;
+			Color			easyColor= easymode.color;
+                    easyColor.a=0.5f;
+                    easymode.color=easyColor;
 			 
-			Color 			temp1=mediummode.color;
-                        temp1.a=0;
-                        mediummode.color=temp1;
-            Color			temp2= hardmode.color;
-                        temp2.a=0;
-                        hardmode.color=temp2;
+			Color 			mediumColor=mediummode.color;
+                        mediumColor.a=0;
+                        mediummode.color=mediumColor;
+            Color			hardColor= hardmode.color;
+                        hardColor.a=0;
+                        hardmode.color=hardColor;
 		    
 
 				arrowleft.enabled=false;
@@ -269,17 +269,17 @@ public class modesel : MonoBehaviour {
 		
 		if(currentboard==1)
 		{			
-			Color 			temp1=mediummode.color;
-			temp1.a=0.5f;
-			mediummode.color=temp1;
+			Color 			mediumColor=mediummode.color;
+			mediumColor.a=0.5f;
+			mediummode.color=mediumColor;
 			
-			Color			temp= easymode.color;
-			temp.a=0;
-			easymode.color=temp;
+			Color			easyColor= easymode.color;
+			easyColor.a=0;
+			easymode.color=easyColor;
 
-            Color			temp2= hardmode.color;
-                        temp2.a=0;
-                        hardmode.color=temp2;
+            Color			hardColor= hardmode.color;
+                        hardColor.a=0;
+                        hardmode.color=hardColor;
 		    
 				arrowleft.enabled=true;
 				arrowright.enabled=true;
@@ -291,16 +291,16 @@ public class modesel : MonoBehaviour {
 		if(currentboard==2)
 		{
 			
-			Color			temp2= hardmode.color;
-			     temp2.a=0.5f;
-			       hardmode.color=temp2;
-				   Color			temp= easymode.color;
-                    temp.a=0;
-                    easymode.color=temp;
+			Color			hardColor= hardmode.color;
+			     hardColor.a=0.5f;
+			       hardmode.color=hardColor;
+				   Color			easyColor= easymode.color;
+                    easyColor.a=0;
+                    easymode.color=easyColor;
 
-                    Color 			temp1=mediummode.color;
-                        temp1.a=0;
-                        mediummode.color=temp1;
+                    Color 			mediumColor=mediummode.color;
+                        mediumColor.a=0;
+                        mediummode.color=mediumColor;
 		    
 				arrowleft.enabled=true;
 				arrowright.enabled=false;
