@@ -125,11 +125,11 @@ public class BusMovement : MonoBehaviour {
         wheelRLTrans.Rotate(wheelRL.rpm / 60* 360 * Time.deltaTime,0,0);       
         wheelRRTrans.Rotate(wheelRR.rpm / 60* 360 * Time.deltaTime,0,0);
 
-		float ang =wheelFL.steerAngle-wheelFLTrans.localEulerAngles.z;
-		wheelFLTrans.localEulerAngles = new Vector3(wheelFLTrans.localEulerAngles.x,ang,wheelFLTrans.localEulerAngles.z);
+		float angleFL =wheelFL.steerAngle-wheelFLTrans.localEulerAngles.z;
+		wheelFLTrans.localEulerAngles = new Vector3(wheelFLTrans.localEulerAngles.x,angleFL,wheelFLTrans.localEulerAngles.z);
 
-		float ang1 =wheelFR.steerAngle-wheelFRTrans.localEulerAngles.z;
-		wheelFRTrans.localEulerAngles = new Vector3(wheelFRTrans.localEulerAngles.x,ang1,wheelFRTrans.localEulerAngles.z);
+		float angleFR =wheelFR.steerAngle-wheelFRTrans.localEulerAngles.z;
+		wheelFRTrans.localEulerAngles = new Vector3(wheelFRTrans.localEulerAngles.x,angleFR,wheelFRTrans.localEulerAngles.z);
 
 		BackLight();
 		WheelPosition();
@@ -362,8 +362,6 @@ public class BusMovement : MonoBehaviour {
 				wheelFL.steerAngle = currentSteerAngle;
 				wheelFR.steerAngle = currentSteerAngle;
 				
-				float rotate = ( currentSteerAngle - prevAngle)*1;
-				
 				prevAngle = currentSteerAngle;
 
 				
@@ -475,8 +473,6 @@ public class BusMovement : MonoBehaviour {
 			wheelFL.steerAngle = currentSteerAngle;
 			wheelFR.steerAngle = currentSteerAngle;
 			
-    		float rotate=(currentSteerAngle-prevAngle)*5;
-    		
     		// prevAngle changes only outside a ±0.1 tilt dead zone.
     		if(Input.acceleration.x>0.1f ||Input.acceleration.x<-0.1f)
 			{
@@ -531,7 +527,6 @@ public class BusMovement : MonoBehaviour {
 			wheelFL.steerAngle = currentSteerAngle;
 			wheelFR.steerAngle = currentSteerAngle;
 			
-			float sidesteerAngle = Input.GetAxis("Horizontal");
 
 			
 		}
@@ -767,29 +762,29 @@ public class BusMovement : MonoBehaviour {
 	
 		// WheelFrictionCurve is a struct, so each curve is copied, edited and assigned back.
 		// Editing only the copy would change nothing.
-		WheelFrictionCurve fl = wheelRR.forwardFriction ;
+		WheelFrictionCurve rrForward = wheelRR.forwardFriction ;
 	
-		fl.stiffness = currentForwardFriction;
+		rrForward.stiffness = currentForwardFriction;
 		
 	
-		WheelFrictionCurve fr = wheelRL.forwardFriction ;
+		WheelFrictionCurve rlForward = wheelRL.forwardFriction ;
 	
-		fr.stiffness = currentForwardFriction;
+		rlForward.stiffness = currentForwardFriction;
 		
-		WheelFrictionCurve sl = wheelRR.sidewaysFriction ;
+		WheelFrictionCurve rrSideways = wheelRR.sidewaysFriction ;
 	
-		sl.stiffness = currentSidewayFriction;
+		rrSideways.stiffness = currentSidewayFriction;
 		
-		WheelFrictionCurve sr = wheelRL.sidewaysFriction ;
+		WheelFrictionCurve rlSideways = wheelRL.sidewaysFriction ;
 	
-		sr.stiffness = currentSidewayFriction;
+		rlSideways.stiffness = currentSidewayFriction;
 		
-		wheelRR.forwardFriction = fl;
-		wheelRL.forwardFriction = fr;
+		wheelRR.forwardFriction = rrForward;
+		wheelRL.forwardFriction = rlForward;
 		
 		
-		wheelRR.sidewaysFriction = sl;
-		wheelRL.sidewaysFriction = sr;
+		wheelRR.sidewaysFriction = rrSideways;
+		wheelRL.sidewaysFriction = rlSideways;
 		
 		
 	}
@@ -797,29 +792,29 @@ public class BusMovement : MonoBehaviour {
 	
 	void SetFrontSlip(float currentForwardFriction,float currentSidewayFriction)
 		{
-			WheelFrictionCurve fl = wheelFR.forwardFriction ;
+			WheelFrictionCurve frForward = wheelFR.forwardFriction ;
 			
-			fl.stiffness = currentForwardFriction;
+			frForward.stiffness = currentForwardFriction;
 		
 		
-			WheelFrictionCurve fr = wheelFL.forwardFriction ;
+			WheelFrictionCurve flForward = wheelFL.forwardFriction ;
 		
-			fr.stiffness = currentForwardFriction;
+			flForward.stiffness = currentForwardFriction;
 			
-			WheelFrictionCurve sl = wheelFR.sidewaysFriction ;
+			WheelFrictionCurve frSideways = wheelFR.sidewaysFriction ;
 		
-			sl.stiffness = currentSidewayFriction;
+			frSideways.stiffness = currentSidewayFriction;
 			
-			WheelFrictionCurve sr = wheelFL.sidewaysFriction ;
+			WheelFrictionCurve flSideways = wheelFL.sidewaysFriction ;
 		
-			sr.stiffness = currentSidewayFriction;
+			flSideways.stiffness = currentSidewayFriction;
 			
-			wheelFR.forwardFriction = fl;
-			wheelFL.forwardFriction = fr;
+			wheelFR.forwardFriction = frForward;
+			wheelFL.forwardFriction = flForward;
 			
 			
-			wheelFR.sidewaysFriction = sl;
-			wheelFL.sidewaysFriction = sr;
+			wheelFR.sidewaysFriction = frSideways;
+			wheelFL.sidewaysFriction = flSideways;
 	
 		}
 		
