@@ -168,14 +168,14 @@ public class BusCollide:MonoBehaviour
 			getHealthBarwidthOnce=false;
 		}
 		float  healthvalue =BusMovement.health;
-		float tempval =healthvalue*healthbarwidth/105;
-		float newwidth3=healthbarwidth-tempval;
-		GUITexture health=PauseScreen.healthBarObj.GetComponent<GUITexture>();
-		float newwidth4 =healthbarwidth-newwidth3;
+		float filledWidth =healthvalue*healthbarwidth/105;
+		float emptyWidth=healthbarwidth-filledWidth;
+		GUITexture healthBar=PauseScreen.healthBarObj.GetComponent<GUITexture>();
+		float newWidth =healthbarwidth-emptyWidth;
 		// Zero or negative widths are skipped, so the bar keeps its last positive width once
 		// health runs out.
-		if(newwidth4>0){
-			health.pixelInset=new Rect(0,0,newwidth4,health.pixelInset.height);	
+		if(newWidth>0){
+			healthBar.pixelInset=new Rect(0,0,newWidth,healthBar.pixelInset.height);	
 		}
 		
 		
