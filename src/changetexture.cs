@@ -10,10 +10,10 @@ public class changetexture : MonoBehaviour {
 	private bool isdown;
 	private bool isright;
 	private bool isup;
-	private float xval;
-	private float xdashval;
-	private float ydashval;
-	private float zval;
+	private float initialVariationResolution;
+	private float xResizeVal;
+	private float yResizeVal;
+	private float finalVariationResolution;
 	public static bool swipegear;
 	public static bool park;
 	private bool enableGearMov;
@@ -39,28 +39,28 @@ public class changetexture : MonoBehaviour {
 		
 		
 	}
-	void xfun(float buttonwidth,float buttonheight){
-		xval =buttonwidth/buttonheight;
+	void getBtnRect(float buttonwidth,float buttonheight){
+		initialVariationResolution =buttonwidth/buttonheight;
 	}
-	void xdashfun(float buttonwidth,float pageres,float minscreen){
-		xdashval =buttonwidth*minscreen/pageres;
+	void resizeBtnWidth(float buttonwidth,float pageres,float minscreen){
+		xResizeVal =buttonwidth*minscreen/pageres;
 	}
-	void ydashfun(float minscreen,float xdashval){
-		ydashval =minscreen/xdashval;
+	void resizeBtnHeight(float minscreen,float xdashval){
+		yResizeVal =minscreen/xdashval;
 	}
-	void zfun(){
-		zval =xval*ydashval;
+	void adjustYFitResol(){
+		finalVariationResolution =initialVariationResolution*yResizeVal;
 	}
 	/// <summary>
-	/// Chained, zval works out to pageres / buttonheight, since buttonwidth and minscreen cancel:
-	/// pageres 1920 and height 96 give 20.
+	/// Chained, finalVariationResolution works out to pageres / buttonheight, since buttonwidth and
+	/// minscreen cancel: pageres 1920 and height 96 give 20.
 	/// </summary>
 	void buttoncalculations(float buttonwidth ,float buttonheight,float pageres,float minscreen){
 		
-		xfun(buttonwidth,buttonheight);
-		xdashfun(buttonwidth,pageres,minscreen);
-		ydashfun(minscreen,xdashval);
-		zfun();
+		getBtnRect(buttonwidth,buttonheight);
+		resizeBtnWidth(buttonwidth,pageres,minscreen);
+		resizeBtnHeight(minscreen,xResizeVal);
+		adjustYFitResol();
 	}
 	
 	// Update is called once per frame
