@@ -81,18 +81,18 @@ public class flightcamera : MonoBehaviour
         playerpos.transform.position = new Vector3(playerpos.transform.position.x  , playerpos.transform.position.y, playerpos.transform.position.z);
 
         // When no bus was saved, BUS1_N is loaded from Resources.
-        string t_str = PlayerPrefs.GetString("selectedbus");
-        if (string.IsNullOrEmpty(t_str))
+        string busName = PlayerPrefs.GetString("selectedbus");
+        if (string.IsNullOrEmpty(busName))
         {
             print("selected BUS1");
-            t_str = "BUS1_N";
+            busName = "BUS1_N";
         }
 
         // The prefab name must match a Resources asset, because it is loaded by that same string.
-        truck = Instantiate(Resources.Load(t_str)) as GameObject;
-        // The instance is renamed to the key so the GameObject.Find(t_str) below finds it rather
+        truck = Instantiate(Resources.Load(busName)) as GameObject;
+        // The instance is renamed to the key so the GameObject.Find(busName) below finds it rather
         // than a "(Clone)" name.
-        truck.name = t_str;
+        truck.name = busName;
         truck.transform.position = playerpos.transform.position;
         truck.transform.rotation = playerpos.transform.rotation;
         transform.rotation = playerpos.transform.rotation;
@@ -101,8 +101,8 @@ public class flightcamera : MonoBehaviour
 		
         cubeCamera = GameObject.Find("CubeCamera");
 		dest = GameObject.Find("levelend");
-        // Player1 is looked up by name, so it may match another object already called t_str.
-        Player1 = GameObject.Find(t_str).transform;
+        // Player1 is looked up by name, so it may match another object already called busName.
+        Player1 = GameObject.Find(busName).transform;
 
         //positions for dashcam
         frontCamPos = GameObject.Find("CamPos");
