@@ -51,25 +51,25 @@ public class LevelSelection_UI : MonoBehaviour
                 lockgrp1[i].GetComponent<Image>().enabled = false;
                 _board1.transform.GetChild(i).GetComponent<Button>().enabled = true;
                 string modeselected = PlayerPrefs.GetString("modeselected");
-                int blvlno = PlayerPrefs.GetInt("BusSelected");
+                int busSelected = PlayerPrefs.GetInt("BusSelected");
                 // The key uses the selected bus, the mode string and the zero-based index. For
                 // example, bus 1, mode "dub_lvl" and level 3 give "bus1dub_lvl3score".
-                string pkey = "bus" + blvlno + modeselected + (i).ToString() + "score";
-                int val = PlayerPrefs.GetInt(pkey);
+                string pkey = "bus" + busSelected + modeselected + (i).ToString() + "score";
+                int score = PlayerPrefs.GetInt(pkey);
                 // Above 8500 shows three stars, 6500 to 8500 two, and 2 to 6499 one. A missing key
                 // reads 0 and shows none. Children 0 to 2 are the star images.
-                if (val > 8500)
+                if (score > 8500)
                 {
                     _board1.transform.GetChild(i).GetChild(0).GetComponent<Image>().enabled = true;
                     _board1.transform.GetChild(i).GetChild(1).GetComponent<Image>().enabled = true;
                     _board1.transform.GetChild(i).GetChild(2).GetComponent<Image>().enabled = true;
                 }
-                else if (val >= 6500)
+                else if (score >= 6500)
                 {
                     _board1.transform.GetChild(i).GetChild(0).GetComponent<Image>().enabled = true;
                     _board1.transform.GetChild(i).GetChild(1).GetComponent<Image>().enabled = true;
                 }
-                else if (val > 1)
+                else if (score > 1)
                 {
                     _board1.transform.GetChild(i).GetChild(0).GetComponent<Image>().enabled = true;
                 }
@@ -86,29 +86,29 @@ public class LevelSelection_UI : MonoBehaviour
         {
             // Board 2 button i stands for level i + 10. For example, i = 2 needs unlockedLevels of
             // 13 or more and reads the key ending "12score".
-            int x = i + 10;
+            int levelIndex = i + 10;
            
-            if (x <unlockedLevels)
+            if (levelIndex <unlockedLevels)
             {
                 lockgrp2[i].GetComponent<Image>().enabled = false;
                 _board2.transform.GetChild(i).GetComponent<Button>().enabled = true;
                 string modeselected = PlayerPrefs.GetString("modeselected");
-                int blvlno = PlayerPrefs.GetInt("BusSelected");
-                string pkey = "bus" + blvlno + modeselected + (i+10).ToString() + "score";
-                int val1 = PlayerPrefs.GetInt(pkey);
+                int busSelected = PlayerPrefs.GetInt("BusSelected");
+                string pkey = "bus" + busSelected + modeselected + levelIndex.ToString() + "score";
+                int score = PlayerPrefs.GetInt(pkey);
                 
-                if (val1 > 8500)
+                if (score > 8500)
                 {
                     _board2.transform.GetChild(i).GetChild(0).GetComponent<Image>().enabled = true;
                     _board2.transform.GetChild(i).GetChild(1).GetComponent<Image>().enabled = true;
                     _board2.transform.GetChild(i).GetChild(2).GetComponent<Image>().enabled = true;
                 }
-                else if (val1 >= 6500)
+                else if (score >= 6500)
                 {
                     _board2.transform.GetChild(i).GetChild(0).GetComponent<Image>().enabled = true;
                     _board2.transform.GetChild(i).GetChild(1).GetComponent<Image>().enabled = true;
                 }
-                else if (val1 > 1)
+                else if (score > 1)
                 {
                     _board2.transform.GetChild(i).GetChild(0).GetComponent<Image>().enabled = true;
                 }
