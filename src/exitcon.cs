@@ -19,7 +19,7 @@ public class exitcon : MonoBehaviour
     
     #endregion
 
-    #region Methodsss
+    #region Methods
     // Use this for initialization
     void Start()
     {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class help : MonoBehaviour {
 
-	GUITexture back,hel;
+	GUITexture back,helpTexture;
 
 	GameObject backbtnsound,bgmusic,btnsound;
 
@@ -16,10 +16,10 @@ public class help : MonoBehaviour {
 		back.pixelInset=new Rect(0,0,Screen.width/resize.yResizeVal,Screen.width/resize.finalVariationResolution );
 
 
-		hel=(GameObject.Find("help").GetComponent<GUITexture>());
+		helpTexture=(GameObject.Find("help").GetComponent<GUITexture>());
 		
-		resize.buttoncalculations (hel.gameObject.GetComponent<GUITexture>().pixelInset.width,hel.gameObject.GetComponent<GUITexture>().pixelInset.height);
-		hel.pixelInset=new Rect(0,0,Screen.width/resize.yResizeVal,Screen.width/resize.finalVariationResolution );
+		resize.buttoncalculations (helpTexture.gameObject.GetComponent<GUITexture>().pixelInset.width,helpTexture.gameObject.GetComponent<GUITexture>().pixelInset.height);
+		helpTexture.pixelInset=new Rect(0,0,Screen.width/resize.yResizeVal,Screen.width/resize.finalVariationResolution );
 		
 		backbtnsound=GameObject.Find("BackButtonSound");
 		bgmusic=GameObject.Find("BGMusic_Menu");

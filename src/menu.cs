@@ -110,16 +110,16 @@ public class menu : MonoBehaviour {
             // form "bus3chi_lvl7score", with levels 0 to 19.
             for (int i = 1; i <= 5; i++) {
                 for (int j = 0; j < 20; j++) {
-                    string key0 = "bus" + i + "dub_lvl" + j + "score";
-                    PlayerPrefs.SetInt(key0, 0);
+                    string key = "bus" + i + "dub_lvl" + j + "score";
+                    PlayerPrefs.SetInt(key, 0);
                 }
                 for (int j = 0; j < 20; j++) {
-                    string key0 = "bus" + i + "chi_lvl" + j + "score";
-                    PlayerPrefs.SetInt(key0, 0);
+                    string key = "bus" + i + "chi_lvl" + j + "score";
+                    PlayerPrefs.SetInt(key, 0);
                 }
                 for (int j = 0; j < 20; j++) {
-                    string key0 = "bus" + i + "lon_lvl" + j + "score";
-                    PlayerPrefs.SetInt(key0, 0);
+                    string key = "bus" + i + "lon_lvl" + j + "score";
+                    PlayerPrefs.SetInt(key, 0);
                 }
             }
             PlayerPrefs.SetInt("UsedScore", 0);
