@@ -92,8 +92,6 @@ public class LevelCmptd : MonoBehaviour {
 		{
 			_nextBtn.gameObject.SetActive(false);
 		}
-		total = PlayerPrefs.GetInt ("Score");
-		string game = PlayerPrefs.GetString("modeselected");
 
 		// Above 8500 shows three stars after 1 s, above 6500 two stars, otherwise one, both after
 		// 2 s. Exactly 8500 gets two stars.

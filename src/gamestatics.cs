@@ -326,7 +326,6 @@ public static class gamestatics {
 				// Finishing level 20 in mode 0 also sets the mode-unlocked flag.
 				if(level==20){
 					
-					int del=PlayerPrefs.GetInt(gameprefs.bus1UnlockedMode);
 					PlayerPrefs.SetInt(gameprefs.bus1UnlockedMode,1);
 				}
 				
