@@ -19,12 +19,12 @@ public class BusCollideSlider : MonoBehaviour
     public Text busCrashed,timeUp;
     public bool _busCrashed;
 
-    private GameObject lvlfalmusic, btnsound;
+    private GameObject lvlfailmusic, btnsound;
 	// Use this for initialization
 	void Start () 
     {
         Instance = this;
-        lvlfalmusic = GameObject.Find("lvlfailsound");
+        lvlfailmusic = GameObject.Find("lvlfailsound");
         btnsound = GameObject.Find("ButtonSound");
         // GameObject.Find only returns active objects, so these must be active when Start runs or
         // GetComponent is called on null.
@@ -142,11 +142,11 @@ public class BusCollideSlider : MonoBehaviour
     {
         if (gamestatics.isMusicOn)
         {
-            lvlfalmusic.GetComponent<AudioSource>().Play();
+            lvlfailmusic.GetComponent<AudioSource>().Play();
         }
         else
         {
-            lvlfalmusic.GetComponent<AudioSource>().Stop();
+            lvlfailmusic.GetComponent<AudioSource>().Stop();
         }
     }
     void playbtnSound()

@@ -57,13 +57,13 @@ public class BusMovement : MonoBehaviour {
 	AudioSource busbrakeSoundSrc;
 	bool playOnce=true;
 
-	bool isaccelarate;
+	bool isAccelerate;
 	bool isreverse;
 	private int showlvlFail  ;
 
 	public static bool islevelTimeUp;
 
-    GameObject steeerMesh;
+    GameObject steerMesh;
 	GameObject man;
 	GameObject chair;
 	void Start () {
@@ -85,7 +85,7 @@ public class BusMovement : MonoBehaviour {
 
         bgmusic = GameObject.Find("BGMusic");
         checkBgSound();
-        steeerMesh =GameObject.FindGameObjectWithTag("steer") ;      
+        steerMesh =GameObject.FindGameObjectWithTag("steer") ;      
 	  	prevAngle  = 0;
         GetComponent<Rigidbody>().isKinematic=false;
    
@@ -106,7 +106,7 @@ public class BusMovement : MonoBehaviour {
 		health=100;
 		
 		isIntro=true;
-		// While isIntro is true, FixedUpdate skips Controle, so the bus cannot be driven until
+		// While isIntro is true, FixedUpdate skips Control, so the bus cannot be driven until
 		// another script clears it.
 		multitouch.controls.SetActive(false);
 		GameObject.Find("GameBtns").SendMessage("disabletheHUD");
@@ -239,17 +239,17 @@ public class BusMovement : MonoBehaviour {
         
 		// No drive input is applied during the intro, after completion or after failure.
 		if(!isIntro && !isLevelCompleted  && !isLevelFail )
-			Controle();
+			Control();
 		
 	}
 	
-	void Controle()
+	void Control()
 	{
 
 		if(mode == ControlMode.steer)
 		{
 			 
-			isaccelarate = multitouch.accelG;
+			isAccelerate = multitouch.accelG;
 			isbrake =multitouch.deAccelG;
 			  steeringangle=steerworking.wheelAngle;
 			 isreverse = changetexture.swipegear;
@@ -263,7 +263,7 @@ public class BusMovement : MonoBehaviour {
 		
 				braked=isbrake;
 				//simple forword and reverse
-				if(isaccelarate && !isbrake && currentSpeed > -maxReverseSpeed   && currentSpeed < topSpeed)
+				if(isAccelerate && !isbrake && currentSpeed > -maxReverseSpeed   && currentSpeed < topSpeed)
 				{
 					timeStopAccel=0;
 					isOnOnce=true;
@@ -325,7 +325,7 @@ public class BusMovement : MonoBehaviour {
 	
 		
 				//simple deaccelration
-				if(!isaccelarate)
+				if(!isAccelerate)
 				{
 					// When there is no throttle, the rear brake torque acts as coasting drag and
 					// the engine sound stops.
@@ -369,7 +369,7 @@ public class BusMovement : MonoBehaviour {
 		else if(mode== ControlMode.tilt)
 		{
 			
-			isaccelarate = multitouch.accelG;
+			isAccelerate = multitouch.accelG;
 			isbrake =multitouch.deAccelG;			
 			 isreverse = changetexture.swipegear;
 			
@@ -379,7 +379,7 @@ public class BusMovement : MonoBehaviour {
 			print("reves"+isreverse.ToString());
 			braked =isbrake;
 			//simple forword and reverse
-			if(isaccelarate && !braked && currentSpeed > -maxReverseSpeed   && currentSpeed < topSpeed )
+			if(isAccelerate && !braked && currentSpeed > -maxReverseSpeed   && currentSpeed < topSpeed )
 			{
 				timeStopAccel=0;
 				isOnOnce = true;
@@ -433,7 +433,7 @@ public class BusMovement : MonoBehaviour {
 					wheelRL.motorTorque = 0;
 			}
 			//simple deaccelration
-			if(!isaccelarate)
+			if(!isAccelerate)
 			{
 				wheelRR.brakeTorque = decellarationSpeed;
 				wheelRL.brakeTorque = decellarationSpeed;
@@ -722,7 +722,7 @@ public class BusMovement : MonoBehaviour {
 		{
 			wheelFR.brakeTorque=0;
 			wheelFL.brakeTorque=0;
-			// Only the front brake torque is cleared here. Rear brake torque is left to Controle.
+			// Only the front brake torque is cleared here. Rear brake torque is left to Control.
 			SetRearSlip(myForwardFriction,mySidewayFriction);
 			playOnce=true;
 			if(busbrakeSoundSrc!=null && busbrakeSoundSrc.isPlaying){

@@ -11,7 +11,7 @@ public class LevelFailBus : MonoBehaviour
     public Button _Home;
     public Button _Replay;
 
-    GameObject lvlfalmusic;
+    GameObject lvlfailmusic;
     GameObject btnsound;
 
     public static LevelFailBus instance;
@@ -24,7 +24,7 @@ public class LevelFailBus : MonoBehaviour
         instance = this;
        
 
-        lvlfalmusic = GameObject.Find("lvlfailsound");
+        lvlfailmusic = GameObject.Find("lvlfailsound");
         btnsound = GameObject.Find("ButtonSound");
 
         _Home.onClick.AddListener(() => { HomeBtn(); });
@@ -91,11 +91,11 @@ public class LevelFailBus : MonoBehaviour
         print("play music");
         if (gamestatics.isMusicOn)
         {
-            lvlfalmusic.GetComponent<AudioSource>().Play();
+            lvlfailmusic.GetComponent<AudioSource>().Play();
         }
         else
         {
-            lvlfalmusic.GetComponent<AudioSource>().Stop();
+            lvlfailmusic.GetComponent<AudioSource>().Stop();
         }
     }
 

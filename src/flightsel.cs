@@ -93,7 +93,7 @@ public class flightsel : MonoBehaviour {
 		Input.multiTouchEnabled=true;
 		currentVisibleFlight=1;
 		// The unlock state is read before the loops below query checkToUnlockFlight,
-		// checkBoughtStatus and checLockedStatus.
+		// checkBoughtStatus and checkLockedStatus.
 		gamestatics.getunlockedFlight();
 		UnlockedSound=GameObject.Find("UnlockedSound");
 		for(int i=0;i<5;i++)
@@ -144,7 +144,7 @@ public class flightsel : MonoBehaviour {
 	        		buy[i].GetComponent<GUITexture>().enabled=true;
 				}
 			}
-			else if(gamestatics.checLockedStatus(j))
+			else if(gamestatics.checkLockedStatus(j))
 			{
 				locks[i].GetComponent<GUITexture>().enabled=false;
 			}
@@ -210,7 +210,7 @@ public class flightsel : MonoBehaviour {
 		iTween.MoveTo(flight[0],showFlightPos,0.5f);
 		iTween.MoveTo(locks[0],showLockPos,0.6f);
 		iTween.MoveTo(buy[0],showBuyPos,0.6f);
-		displayParamaeters();
+		displayParameters();
 		// This sets isMouseKeyUp only if the release happens on the very frame Start runs.
 		if(Input.GetMouseButtonUp(0))
 		{
@@ -303,7 +303,7 @@ public class flightsel : MonoBehaviour {
 	/// segments on screen. The switch has no default case, so an index outside 1 to 5 leaves the
 	/// bars empty.
 	/// </summary>
-	void displayParamaeters()
+	void displayParameters()
 	{
 		
 		if(accelind!=null)
@@ -386,7 +386,7 @@ public class flightsel : MonoBehaviour {
 					iTween.MoveTo(flight[currentVisibleFlight-1],showFlightPos,1.5f);
 					iTween.MoveTo(locks[currentVisibleFlight-1],showLockPos,1.6f);
 						iTween.MoveTo(buy[currentVisibleFlight-1],showBuyPos,1.6f);
-					displayParamaeters();
+					displayParameters();
 				}
 			}
 		}
@@ -409,7 +409,7 @@ public class flightsel : MonoBehaviour {
 					iTween.MoveTo(flight[currentVisibleFlight-1],showFlightPos,1.5f);
 					iTween.MoveTo(locks[currentVisibleFlight-1],showLockPos,1.6f);
 					iTween.MoveTo(buy[currentVisibleFlight-1],showBuyPos,1.6f);
-					displayParamaeters();
+					displayParameters();
 				}
 			}
 		}

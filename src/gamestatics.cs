@@ -490,7 +490,7 @@ public static class gamestatics {
 		return b;
 	}
 	//check to see if the respective flight is unlocked
-	public static bool checLockedStatus(int flight){
+	public static bool checkLockedStatus(int flight){
 		bool b=false;
 		
 		switch(flight) {

@@ -8,7 +8,7 @@ public class levelfail : MonoBehaviour {
 	public GUISkin uiskin;
 	
 	
-	GameObject levelFail,lvlfalmusic,btnsound;
+	GameObject levelFail,lvlfailmusic,btnsound;
 	
 	GUITexture busCrashed,timeUp;
 	
@@ -19,7 +19,7 @@ public class levelfail : MonoBehaviour {
 		// Start marks the title as shown. Replay clears it again before the panel slides away.
 		enabletitle=true;
 
-		lvlfalmusic=GameObject.Find("lvlfailsound");
+		lvlfailmusic=GameObject.Find("lvlfailsound");
 		playlvlmusic();
 
 		btnsound=GameObject.Find("ButtonSound");
@@ -142,10 +142,10 @@ public class levelfail : MonoBehaviour {
 
 		print("play music");
 		if(gamestatics.isMusicOn){
-			lvlfalmusic.GetComponent<AudioSource>().Play();
+			lvlfailmusic.GetComponent<AudioSource>().Play();
 			
 		}else{
-			lvlfalmusic.GetComponent<AudioSource>().Stop();
+			lvlfailmusic.GetComponent<AudioSource>().Stop();
 		}
 	}
 	void playbtnSound(){

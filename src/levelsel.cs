@@ -34,8 +34,8 @@ public class levelsel : MonoBehaviour
 	Vector3 hidelkBoardPos1 = new Vector3 (-1f, 1f, 0f);
 
 	GUITexture highlightdot;
-	Vector3 hightlightPos1 = new Vector3 (0.46f, 0.095f, 4f);
-	Vector3 hightlightPos2 = new Vector3 (0.51f, 0.095f, 4f);
+	Vector3 highlightPos1 = new Vector3 (0.46f, 0.095f, 4f);
+	Vector3 highlightPos2 = new Vector3 (0.51f, 0.095f, 4f);
 	int currentboard;
 	int getlastlvlunlocked;
 	GameObject backbtnsound;
@@ -422,12 +422,12 @@ public class levelsel : MonoBehaviour
 		if (currentboard == 1) {
 			// Both highlight positions use z = 4, which places the dot in the same GUITexture
 			// layer as the page dots.
-			highlightdot.transform.position = hightlightPos1;
+			highlightdot.transform.position = highlightPos1;
 			arrowleft.enabled = false;
 			arrowright.enabled = true;
 		}
 		if (currentboard == 2) {
-			highlightdot.transform.position = hightlightPos2;
+			highlightdot.transform.position = highlightPos2;
 			arrowright.enabled = false;
 			arrowleft.enabled = true;
 		}
