@@ -102,8 +102,7 @@ public class menu : MonoBehaviour {
 
             // Control mode 1 means steering and any other value means tilt. This matches the
             // branch that reads it back further down.
-            int mode = 1;
-            PlayerPrefs.SetInt(gameprefs.controlmode, mode);
+            PlayerPrefs.SetInt(gameprefs.controlmode, 1);
             // Steering is the default, so the tilt-on indicator starts hidden.
             tiltOn.gameObject.SetActive(false);
             // Writes 5 buses × 3 modes × 20 levels = 300 zeroed score keys. Key names follow the

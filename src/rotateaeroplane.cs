@@ -10,8 +10,6 @@ public class rotateaeroplane : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Ten degrees per second about Y, whatever the frame rate.
-		float rotateval= 10*Time.deltaTime;
-		
-		transform.Rotate(0,rotateval,0);
+		transform.Rotate(0,10*Time.deltaTime,0);
 	}
 }

@@ -8,9 +8,7 @@ public class viewDrag : MonoBehaviour {
 	private Vector2 GetWorldPoint(Vector2 screenpoint){
 		RaycastHit hit;
 		Physics.Raycast (Camera.main.ScreenPointToRay (screenpoint), out hit);
-		Vector2 point = hit.point;
-		
-		return point;
+		return hit.point;
 	}
 	
 	public Transform target;
