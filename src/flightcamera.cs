@@ -190,7 +190,7 @@ public class flightcamera : MonoBehaviour
             transform.LookAt(frontCamLookPos.transform.position);
             Camera.main.GetComponent<steerworking>().wheelTexture = Resources.Load("steering") as Texture2D;
         }
-        else if (BusMovement.camViewValue == 3) //spectatro view   
+        else if (BusMovement.camViewValue == 3) //spectator view   
         {
             // The offset eases toward 180 degrees at 0.7 per second scaled, so the camera swings
             // to face the bus front; from 0.1 the first step at 0.02 s moves it about 2.5 degrees.

@@ -26,7 +26,7 @@ public class viewDrag : MonoBehaviour {
 		
 		// Turns at most speed radians per second toward the target.
 		Vector3 newDir = Vector3.RotateTowards(transform.forward, targetDir, step, 0.0f);
-		Debug.DrawLine(transform.position, transform.position + newDir, Color.red); /// draws the lineLL
+		Debug.DrawLine(transform.position, transform.position + newDir, Color.red); // draws the line
 		transform.rotation = Quaternion.LookRotation(newDir);
 	}
 }
